@@ -1,3 +1,4 @@
+using CsharpUtil;
 using System;
 using System.Collections.Generic;
 using System.Collections;

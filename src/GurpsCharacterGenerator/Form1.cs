@@ -14,6 +14,10 @@ namespace GurpsCharacterGenerator {
 		public static Color BUTTON_COLOR_DELETE = Color.Pink;
 		public static Color BUTTON_COLOR_CLOSE = SystemColors.Control;
 		public static Color BUTTON_COLOR_COMBOBOX = Color.LightGray;
+		// lstTotalCp の行番号
+		private enum TOTAL_CP_ROW {
+			STATUS, FEATURE_PLUS, FEATURE_MINUS, QUIRKS, SKILL, YOURYOKU, YOUJUTSU, WEAKPOINT, HUMAN_FACE, TOTAL, REMAIN
+		}
 		private class WeponAtackSkill {
 			internal DataRow row_skill = null;
 			internal DataRow row_atack {

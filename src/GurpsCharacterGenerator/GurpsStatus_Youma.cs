@@ -151,7 +151,7 @@ namespace GurpsCharacterGenerator {
 			}
 			if (st >= 100)
 			{
-				return ST / 10 + 1;
+				return st / 10 + 1;
 			}
 			else if (st >= 70)
 			{

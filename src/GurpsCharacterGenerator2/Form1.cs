@@ -716,7 +716,7 @@ namespace GurpsCharacterGenerator
                 }
                 for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
                 {
-                    GurpsStatus status = character.GetStatusPattern(i);
+                    GurpsStatus_Youma status = character.GetStatusPattern(i);
                     dgBattleData.Columns[i * 2 + 1].HeaderText = "";
                     dgBattleData.Columns[i * 2 + 2].HeaderText = status.status_title;
                 }

@@ -141,7 +141,7 @@ namespace GurpsCharacterGenerator {
         private void dgStatusCustomize_CellValueChanged(object sender,DataGridViewCellEventArgs e) {
             if(is_starting == true) return;
             DataGridView dg = (DataGridView)sender;
-            if(dg.Columns[e.ColumnIndex].ReadOnly == false && e.RowIndex > 0) {
+            if(dg.Columns[e.ColumnIndex].ReadOnly == false && e.RowIndex >= 0) {
                 int status_number = e.RowIndex + 1;
                 bool b = (bool)dg[e.ColumnIndex,e.RowIndex].Value;
                 character.SetCanUseBattleData("巨大縮小",status_number,0,b);

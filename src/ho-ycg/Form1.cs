@@ -23,11 +23,7 @@ namespace GurpsCharacterGenerator
         public const int Win32False = 0;//Windows32APIにおいて偽を意味する
         public const int Win32True = 1;//Windows32APIにおいて真を意味する
 
-        public static bool USE_BUTTON_COLOR;
 
-        public static Color BUTTON_COLOR_ENTRY;
-        public static Color BUTTON_COLOR_CHANGE;
-        public static Color BUTTON_COLOR_DELETE;
 
         private void SetupButtonColor()
         {
@@ -313,18 +309,18 @@ namespace GurpsCharacterGenerator
             string master_file_folder = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "data");
 
             form.ReportProgress("ダブルバッファリング準備中");
-            this.setDoubleBuffer(this);
-            this.setDoubleBuffer(this.dgStatusCustomize);
-            this.setDoubleBuffer(this.dgFeature);
-            this.setDoubleBuffer(this.dgWeakPoint);
-            this.setDoubleBuffer(this.dgYouryoku);
-            this.setDoubleBuffer(this.dgSkill);
-            this.setDoubleBuffer(this.dgYoujutsu);
-            this.setDoubleBuffer(this.dgBattleData);
-            this.setDoubleBuffer(this.lstTotalCp);
-            this.setDoubleBuffer(this.tlpStatus);
-            this.setDoubleBuffer(this.tlpStatus);
-            this.setDoubleBuffer(this.tlpStatus);
+            setDoubleBuffer(this);
+            setDoubleBuffer(this.dgStatusCustomize);
+            setDoubleBuffer(this.dgFeature);
+            setDoubleBuffer(this.dgWeakPoint);
+            setDoubleBuffer(this.dgYouryoku);
+            setDoubleBuffer(this.dgSkill);
+            setDoubleBuffer(this.dgYoujutsu);
+            setDoubleBuffer(this.dgBattleData);
+            setDoubleBuffer(this.lstTotalCp);
+            setDoubleBuffer(this.tlpStatus);
+            setDoubleBuffer(this.tlpStatus);
+            setDoubleBuffer(this.tlpStatus);
 
             
             this.dgStatusCustomize.AutoGenerateColumns = false;
@@ -441,7 +437,7 @@ namespace GurpsCharacterGenerator
             form.ReportProgress("癖反映中");
             for (int i = 1; i <= 5; i++)
             {
-                TextBox tb = (TextBox)this.FindControl(this.grpQuirks, "txtQuirks" + i);
+                TextBox tb = (TextBox)FindControl(this.grpQuirks, "txtQuirks" + i);
                 tb.Text = TabDatabase.ReplaceHtml2Text(this.character.GetQuirks(i),false);
             }
             
@@ -555,7 +551,7 @@ namespace GurpsCharacterGenerator
         {
             GurpsStatus_Youma gsy = this.character.GetStatusPattern(status_index);
             
-            object x = this.FindControl(this.tlpStatus, "lblBaseDamage" + status_index);
+            object x = FindControl(this.tlpStatus, "lblBaseDamage" + status_index);
             Label lb = (Label)x;
 
             string string_damage = "突き：" + gsy.GetThrustString(0);
@@ -568,7 +564,7 @@ namespace GurpsCharacterGenerator
         {
             GurpsStatus_Youma gsy = this.character.GetStatusPattern(status_index);
             
-            object x = this.FindControl(this.tlpStatus, "lblBaseMovement" + status_index);
+            object x = FindControl(this.tlpStatus, "lblBaseMovement" + status_index);
             Label lb = (Label)x;
 
             string str_mov = gsy.MovementBase + "";
@@ -625,7 +621,7 @@ namespace GurpsCharacterGenerator
             
             for (int i = 1; i < this.tlpStatus.ColumnCount - 1; i++)
             {
-                object x = this.FindControl(this.tlpStatus, "nudStatus" + status_type.ToString() + i);
+                object x = FindControl(this.tlpStatus, "nudStatus" + status_type.ToString() + i);
                 NumericUpDown n = (NumericUpDown)x;
                 n.Minimum = this.character.GetStatusPattern(i - 1).GetStatus(status_type);
             }
@@ -635,7 +631,7 @@ namespace GurpsCharacterGenerator
 
             for (int i = 0; i < this.tlpStatus.ColumnCount - 1; i++)
             {
-                object x = this.FindControl(this.tlpStatus, "lblStatus" + status_type.ToString() + i);
+                object x = FindControl(this.tlpStatus, "lblStatus" + status_type.ToString() + i);
                 Label lb = (Label)x;
                 lb.Text = this.character.GetStatusPattern(i).GetStatusCP(status_type) + "cp";
             }

@@ -327,7 +327,7 @@ namespace GurpsCharacterGenerator {
     }
     
     internal void SetMinimumLevel2Status(int status_number) {
-      bool use = this.GetCanUseBattleData("能力値", status_number, 0, "");
+      bool use = this.GetCanUseBattleData("巨大縮小", status_number, 0, "");
       if (use) {
         this.GetStatusPattern(status_number).MinimumLevel = this.GetTotalMinimumLevel();
       }

@@ -472,6 +472,92 @@ namespace GurpsCharacterGenerator
         }
 
         /// <summary>
+        /// 素手・特徴によるダメージの計算（行は作り直さず値とチェックを更新）
+        /// </summary>
+        private void UpdateBattleData4Panch()
+        {
+            lock (this)
+            {
+                int count = ary_battle_data_status_pattern.Length;
+                int[] sude_bonus = new int[count];
+                int[] sude_after = new int[count];
+                DataView view = new DataView(dtBattleData);
+                view.RowFilter = "分類='素手ボーナス'";
+                foreach (DataRowView row in view)
+                {
+                    for (int i = 0; i < count; i++)
+                    {
+                        if (!(bool)row["チェック" + i]) continue;
+                        sude_bonus[i] += (int)(double)row["ボーナス" + i];
+                        sude_after[i] += (int)(double)row["倍率"];	// 倍率列には通過後ダメージが入っている
+                    }
+                }
+                view.RowFilter = "分類='ダメージ'";
+                foreach (DataRowView row in view)
+                {
+                    if (row["ジャンル"] + "" == "能力値")
+                    {
+                        // 基本致傷力（巨大縮小で変わる）
+                        for (int i = 0; i < count; i++)
+                        {
+                            row.Row["値" + i] = "突き：" + ary_battle_data_status_pattern[i].GetThrustString(0) + "\r\n振り：" + ary_battle_data_status_pattern[i].GetSwingString(0);
+                        }
+                    }
+                    if (row["ジャンル"] + "" != "特徴") continue;
+                    string skill_name = row["技能名"] + "";
+                    string skill_base = commonRegex.regex.replace(skill_name, "／.+", "");
+                    WeponAtackSkill was = (WeponAtackSkill)hshWeponSkill[skill_name];	// 未習得の仮技能は登録されていない（技能レベル0）
+                    DataRow atack = was != null ? was.row_atack : null;
+                    DataRow feature = null;
+                    foreach (DataRow featureRow in BattleDataCustomizeHash2Array(hshFeatureGroup, "ダメージ"))
+                    {
+                        // 素手はFEATURE_NUMBER=1なのでタイトルでも照合
+                        if ((int)featureRow["FEATURE_NUMBER"] == (int)row["NUMBER"] && featureRow["個別名"] + " ＜" + skill_name + "＞" == row["タイトル"] + "") feature = featureRow;
+                    }
+                    int level = (int)feature["レベル"];
+                    Queue<DataRow> dmg_rows = new Queue<DataRow>();
+                    foreach (DataRow dmgRow in character.GetMasterRowAll("ダメージ", feature["特徴名"] + ""))
+                    {
+                        if ((int)dmgRow["レベル"] > 0 && (int)dmgRow["レベル"] != level) continue;
+                        if ((int)dmgRow["NUMBER"] > 0 && (int)dmgRow["NUMBER"] != (int)feature["FEATURE_NUMBER"]) continue;
+                        string[] targets = (dmgRow["技能"] + "").Split(new string[] { "、" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (Array.IndexOf(targets, skill_name) >= 0 || Array.IndexOf(targets, skill_base) >= 0) dmg_rows.Enqueue(dmgRow);
+                    }
+                    for (int i = 0; i < count; i++)
+                    {
+                        GurpsStatus_Youma status = ary_battle_data_status_pattern[i];
+                        int skill_level = character.GetSkillLevel(was != null ? was.row_skill : null, status);
+                        int skill_bonus = (atack != null && (int)atack["ダメージボーナス/"] > 0) ? skill_level * (int)atack["ダメージボーナス*"] / (int)atack["ダメージボーナス/"] : 0;
+                        Queue<string> lines = new Queue<string>();
+                        foreach (DataRow dmgRow in dmg_rows)
+                        {
+                            // 基準：振り／突き／素手（素手ボーナス込み）／なし（レベル分のダイスのみ）
+                            string kijun = dmgRow["基準"] + "";
+                            bool is_sude = kijun == "素手" || feature["特徴ジャンル"] + "" == "素手";
+                            int dice = level * (int)dmgRow["ダイス／Ｌ"];
+                            int plus = (int)dmgRow["追加ダメージ"] + level * (int)dmgRow["ダイス修正／Ｌ"] + skill_bonus + (is_sude ? sude_bonus[i] : 0);
+                            if (kijun == "振り")
+                            {
+                                dice += status.swing_dice;
+                                plus += status.swing_plus;
+                            }
+                            else if (kijun == "突き" || is_sude)
+                            {
+                                dice += status.thrust_dice;
+                                plus += status.thrust_plus;
+                            }
+                            string line = GurpsCharacter.CreateDamageString(dice, plus) + " (" + (dmgRow["攻撃型"] + "?").Substring(0, 1) + ") <" + skill_level + ">";
+                            if (is_sude && sude_after[i] != 0) line += " (" + (sude_after[i] >= 0 ? "+" + sude_after[i] : "" + sude_after[i]) + ")";
+                            lines.Enqueue(line);
+                        }
+                        row.Row["値" + i] = string.Join("\r\n", lines.ToArray());
+                        row.Row["チェック" + i] = character.GetCanUseBattleData("特徴", (int)row["NUMBER"], i, skill_name);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// 戦闘関連値の防護点に関する計算
         /// </summary>
         private void UpdateBattleData4GuardPoint()
