@@ -12,7 +12,7 @@ read -r port <&"${STUB[0]}"
 trap 'kill $STUB_PID 2>/dev/null; rm -rf "$store"' EXIT
 export http_proxy=http://127.0.0.1:$port YOUMA_STUB_STORE=$store
 set +e
-(cd "$out" && xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe GurpsCharacterGenerator.Tests.dll -noshadow -parallel none) | tee /tmp/ho-ycg-test.log
+(cd "$out" && timeout 1800 xvfb-run -a -s "-screen 0 1280x1024x24" mono xunit.console.exe GurpsCharacterGenerator.Tests.dll -noshadow -parallel none) | tee /tmp/ho-ycg-test.log
 rc=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" /tmp/ho-ycg-test.log | tail -1)
 if [ -n "$summary" ]; then
