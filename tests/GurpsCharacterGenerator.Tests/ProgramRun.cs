@@ -98,10 +98,49 @@ namespace GurpsCharacterGenerator.Tests
 			throw new MissingMethodException(obj.GetType().Name, name);
 		}
 
+		// answers the next modal dialog of type T once it is shown, as a user would
+		internal static void OnDialog<T>(Action<T> answer) where T : Form
+		{
+			EventHandler idle = null;
+			idle = (s, e) =>
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					T dialog = f as T;
+					if (dialog != null && dialog.Visible)
+					{
+						Application.Idle -= idle;
+						answer(dialog);
+						return;
+					}
+				}
+			};
+			Application.Idle += idle;
+		}
+
+		// selects a grid row as a click on it does
+		internal static void SelectRow(DataGridView grid, string column, object value)
+		{
+			foreach (DataGridViewRow row in grid.Rows)
+			{
+				DataRowView view = row.DataBoundItem as DataRowView;
+				if (view != null && ("" + view[column]).Trim() == "" + value)
+				{
+					foreach (DataGridViewCell cell in row.Cells)
+					{
+						if (cell.Visible) { grid.CurrentCell = cell; break; }
+					}
+					row.Selected = true;
+					return;
+				}
+			}
+			throw new ArgumentException(column + "=" + value);
+		}
+
 		// the value text of a lstTotalCp row
 		internal static string TotalCp(Form1 form, int row)
 		{
-			return Get<ListView>(form, "lstTotalCp").Items[row].SubItems[1].Text;
+			return Get<ListView>(form, "lstTotalCp").Items[row].SubItems[1].Text.Replace("cp", "").Trim();
 		}
 	}
 }

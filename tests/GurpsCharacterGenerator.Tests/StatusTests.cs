@@ -1,0 +1,72 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace GurpsCharacterGenerator.Tests
+{
+	public class StatusTests
+	{
+		static void SetValue(Form1 form, string name, int value)
+		{
+			((NumericUpDown)Form1.FindControl(ProgramRun.Get<TableLayoutPanel>(form, "tlpStatus"), name)).Value = value;
+		}
+
+		static string Text(Form1 form, string name)
+		{
+			return Form1.FindControl(ProgramRun.Get<TableLayoutPanel>(form, "tlpStatus"), name).Text;
+		}
+
+		// 条件編集で増強を１つ付けて完了する
+		static void AddConditionPattern(Form1 form, string customize)
+		{
+			ProgramRun.OnDialog<CustomizeForm>(cf =>
+			{
+				ProgramRun.SelectRow(ProgramRun.Get<DataGridView>(cf, "dgCustomizeList"), "増強名", customize);
+				ProgramRun.Get<Button>(cf, "btnEntryCustomize").PerformClick();
+				ProgramRun.Get<Button>(cf, "btnOK").PerformClick();
+			});
+			ProgramRun.Get<Button>(form, "btnAddStatusPattern").PerformClick();
+		}
+
+		[Fact]
+		public void AbilitiesShowTheirCpDamageAndMove()
+		{
+			Form1 form = ProgramRun.OpenNew();
+			SetValue(form, "nudStatusST0", 8);
+			Assert.Equal("-15cp", Text(form, "lblStatusST0"));
+			Assert.Equal("突き：1D-3\r\n振り：1D-2", Text(form, "lblBaseDamage0"));
+			SetValue(form, "nudStatusST0", 41);
+			Assert.Equal("45", Text(form, "nudStatusST0"));
+			Assert.Equal("182cp", Text(form, "lblStatusST0"));
+			Assert.Equal("突き：5D\r\n振り：7D+1", Text(form, "lblBaseDamage0"));
+			SetValue(form, "nudStatusDX0", 7);
+			Assert.Equal("-20cp", Text(form, "lblStatusDX0"));
+			Assert.Equal("4.25", Text(form, "lblBaseMovement0"));
+			Assert.Equal("162", ProgramRun.TotalCp(form, 0));
+			Assert.Equal("188", ProgramRun.TotalCp(form, 10));
+			form.Close();
+		}
+
+		[Fact]
+		public void ConditionPatternsAreAddedWithTheirPercentAndDeleted()
+		{
+			Form1 form = ProgramRun.OpenNew();
+			AddConditionPattern(form, "妖怪の姿の時だけ使える");
+			AddConditionPattern(form, "活力賦与時のみ");
+			Assert.Equal(3, form.character.GetStatusPatternCount());
+			DataGridView grid = ProgramRun.Get<DataGridView>(form, "dgStatusCustomize");
+			Assert.Equal("-10%", ((System.Data.DataRowView)grid.Rows[0].DataBoundItem)["合計"]);
+			// 次の条件は前の条件の増強を引き継ぐ
+			Assert.Equal("-30%", ((System.Data.DataRowView)grid.Rows[1].DataBoundItem)["合計"]);
+			SetValue(form, "nudStatusST1", 12);
+			Assert.Equal("18cp", Text(form, "lblStatusST1"));
+			SetValue(form, "nudStatusST2", 14);
+			Assert.Equal("17cp", Text(form, "lblStatusST2"));
+			Assert.Equal("35", ProgramRun.TotalCp(form, 0));
+
+			ProgramRun.Get<Button>(form, "btnDelStatusPattern").PerformClick();
+			Assert.Equal(2, form.character.GetStatusPatternCount());
+			Assert.Equal("18", ProgramRun.TotalCp(form, 0));
+			form.Close();
+		}
+	}
+}
