@@ -102,6 +102,7 @@ namespace GurpsCharacterGenerator
             {
                 character.RemoveYoujutsu((int)dtv["SKILL_NUMBER"],(GurpsStatus)character.GetStatusPattern(-1));
                 UpdateYoujutsuGrid();
+                select_youjutsu_form.CheckYoujutsuChainAll();
             }
         }
 

@@ -127,6 +127,7 @@ namespace GurpsCharacterGenerator {
 				row_master["威力コスト"] = 1;
 				row_master["妖術種別"] = "射撃";
 				row_master["精度基準"] = "精神";
+				row_master["ＧＭ確認レベル"] = -50;
 			}
 			Initialize();
 		}
@@ -528,6 +529,8 @@ namespace GurpsCharacterGenerator {
 				// マスターの内容変更／ユーザー定義の内容変更
 				row_master["威力コスト"] = this.lstAtackCost.SelectedIndex + 1;
 				row_master["説明文"] = TabDatabase.ReplaceText2Html(txtYoujutsuDetail.Text, false);
+				row_master["妖術種別"] = this.cmbYoujutsuType.Text;
+				row_master["精度基準"] = this.cmbYoujutsuStatusType.Text;
 
 				if (user_define_level == 2) {
 					// 自分で作る場合

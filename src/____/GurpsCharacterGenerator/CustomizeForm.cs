@@ -94,7 +94,7 @@ namespace GurpsCharacterGenerator {
                     //キーグループは[妖術]。
                     if (0 < key_group.Length) {
                         DataRow rowMaster = character.GetMasterRow1("妖術", key_group[0]);
-                        if ("ユーザー定義".Equals(rowMaster["妖術系統"] + "")) {
+                        if (rowMaster == null || "ユーザー定義".Equals(rowMaster["妖術系統"] + "")) {
                             key_group_list.Enqueue("ユーザー定義");
                         } else {
                             Queue<string> init_customize_list = new Queue<string>();
@@ -349,6 +349,7 @@ namespace GurpsCharacterGenerator {
             if (0 < dgCustomizeList.SelectedCells.Count) {
                 row = dgCustomizeList.Rows[dgCustomizeList.SelectedCells[0].RowIndex];
                 DataRowView rowView = (DataRowView)row.DataBoundItem;
+                if (rowView == null) { return; }
                 SetupInputBox(rowView.Row, null);
                 UpdateButton();
                 dgCustomizeNow.CurrentCell = null;

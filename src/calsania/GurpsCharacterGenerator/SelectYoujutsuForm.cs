@@ -114,7 +114,7 @@ namespace GurpsCharacterGenerator
             }
         }
 
-        private void CheckYoujutsuChainAll()
+        internal void CheckYoujutsuChainAll()
         {
             hshHaveYoujutsu.Clear();
             dtHaveYoujutsu.Rows.Clear();
@@ -354,7 +354,7 @@ namespace GurpsCharacterGenerator
             if (row != null)
             {
                 DataRowView drv = (DataRowView)row.DataBoundItem;
-                if ((int)drv["OK"] != 1)
+                if ((int)drv["OK"] == 0)
                 {
                     btnEnter.Enabled = false;
                     lblCaution.ForeColor = Color.Red;
