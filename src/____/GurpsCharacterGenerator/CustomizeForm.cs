@@ -94,7 +94,7 @@ namespace GurpsCharacterGenerator {
                     //キーグループは[妖術]。
                     if (0 < key_group.Length) {
                         DataRow rowMaster = character.GetMasterRow1("妖術", key_group[0]);
-                        if ("ユーザー定義".Equals(rowMaster["妖術系統"] + "")) {
+                        if (rowMaster == null || "ユーザー定義".Equals(rowMaster["妖術系統"] + "")) {
                             key_group_list.Enqueue("ユーザー定義");
                         } else {
                             Queue<string> init_customize_list = new Queue<string>();
