@@ -93,7 +93,7 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal(23.0, row["合計ＣＰ"]);
 			Assert.Equal("衝撃波", row["妖術名"]);
 			Assert.Equal("Lv3\r\n(15cp)", GridRow(form, row)["威力レベル"]);
-			Assert.Equal("23  cp", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
+			Assert.Equal("23", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
 
 			// 前提妖術（透視）が無いと『詳細』は押せない
 			Assert.False(SelectInList(form, 3, "千里眼").Enabled);
@@ -121,7 +121,7 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Same(row, Entry(f, form, "風の刃", 4, 12));
 			Assert.Single(form.character.GetYoujutsuTable().Rows);
 			Assert.Equal(32.0, row["合計ＣＰ"]);
-			Assert.Equal("32  cp", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
+			Assert.Equal("32", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
 			form.Close();
 		}
 
@@ -143,7 +143,7 @@ namespace GurpsCharacterGenerator.Tests
 			DataTable have = form.character.GetYoujutsuTable();
 			Assert.Single(have.Rows);
 			Assert.Equal("化ける", have.Rows[0]["妖術名"]);
-			Assert.Equal("3  cp", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
+			Assert.Equal("3", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
 
 			// 開いたままの妖術選択も外した妖術を知っている
 			Assert.Single(ProgramRun.Get<DataGridView>(form.select_youjutsu_form, "dgYoujutsuList").Rows);
@@ -205,7 +205,7 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal(18, row["威力ＣＰ"]);
 			Assert.Equal("Lv11\r\n(4cp)", GridRow(form, row)["精度ＣＰ"]);
 			Assert.Contains("妖怪の姿の時だけ使える", GridRow(form, row)["表示文"] + "");
-			Assert.Equal("22  cp", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
+			Assert.Equal("22", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
 			form.Close();
 		}
 
@@ -220,7 +220,7 @@ namespace GurpsCharacterGenerator.Tests
 			ProgramRun.Call(form, "UpdateYoujutsuGrid");
 			Assert.Equal(110, form.character.GetTotalCustomizePercent("妖術", n));
 			Assert.Equal(16, row["威力ＣＰ"]);	// 15 × 110%
-			Assert.Equal("24  cp", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
+			Assert.Equal("24", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
 
 			// 編集し直しても％は掛かったまま
 			Entry(Edit(form, n), form, "雷撃波", 4, 8);
