@@ -103,7 +103,7 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.True(SelectInList(form, 3, "千里眼").Enabled);
 			row = Entry(form, "千里眼", "千里眼", 2, 0.5);	// Lv1 は 5+3、以降 3cp/Lv
 			Assert.Equal(11.5, row["合計ＣＰ"]);
-			Assert.Equal("37.5cp", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
+			Assert.Equal("37.5", ProgramRun.TotalCp(form, YOUJUTSU_ROW));
 			form.Close();
 		}
 
