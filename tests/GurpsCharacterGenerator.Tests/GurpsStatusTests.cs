@@ -66,6 +66,8 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal("1D-2", status.GetThrustString(0));
 			Assert.Equal("1D", status.GetSwingString(0));
 			Assert.Equal("1D", status.GetThrustString(2));
+			status.ST = 200;
+			Assert.Equal("11D", status.GetThrustString(0));
 		}
 	}
 }

@@ -68,5 +68,61 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal("18", ProgramRun.TotalCp(form, 0));
 			form.Close();
 		}
+
+		[Fact]
+		public void ShrinkCheckOfAConditionChangesItsDamage()
+		{
+			Form1 form = ProgramRun.OpenNew();
+			SetValue(form, "nudStatusST0", 20);
+			EditFeatureForm ef = new EditFeatureForm(form);
+			ef.Setup("縮小");
+			ef.Show();
+			ListBox levels = ProgramRun.Get<ListBox>(((System.Array)ProgramRun.Get<object>(ef, "objFrenquency")).GetValue(0), "lstFreq");
+			levels.SelectedIndex = 1;
+			ProgramRun.Get<Button>(ef, "btnEntryFeature").PerformClick();
+			ef.Close();
+			Assert.Equal(2, form.character.GetTotalMinimumLevel());
+
+			AddConditionPattern(form, "妖怪の姿の時だけ使える");
+			SetValue(form, "nudStatusST1", 22);
+			Assert.Equal("突き：1D-1\r\n振り：1D+1", Text(form, "lblBaseDamage1"));
+			DataGridView grid = ProgramRun.Get<DataGridView>(form, "dgStatusCustomize");
+			Assert.Equal(true, grid.Rows[0].Cells[1].Value);
+			grid.Rows[0].Cells[1].Value = false;
+			Assert.Equal("突き：2D\r\n振り：4D", Text(form, "lblBaseDamage1"));
+			grid.Rows[0].Cells[1].Value = true;
+			Assert.Equal("突き：1D-1\r\n振り：1D+1", Text(form, "lblBaseDamage1"));
+			form.Close();
+		}
+
+		[Fact]
+		public void SummaryWarnsOfMissingNameOverspentCpAndTooManyMinusCp()
+		{
+			Form1 form = ProgramRun.OpenNew();
+			Label caution = ProgramRun.Get<Label>(form, "lblCautionAll");
+			Button upload = ProgramRun.Get<Button>(form, "btnUpload2Server");
+			Assert.Equal("キャラクター名を決めてください", caution.Text);
+			Assert.False(upload.Enabled);
+
+			ProgramRun.Get<TextBox>(form, "txtCharacterName").Text = "太郎";
+			ProgramRun.Get<NumericUpDown>(form, "nudTotalCP").Value = 100;
+			SetValue(form, "nudStatusST0", 17);
+			SetValue(form, "nudStatusDX0", 13);
+			Assert.Equal("-10", ProgramRun.TotalCp(form, 10));
+			Assert.Equal(System.Drawing.Color.Red, ProgramRun.Get<ListView>(form, "lstTotalCp").Items[10].ForeColor);
+			Assert.Equal("ＣＰがオーバーしています", caution.Text);
+			Assert.True(upload.Enabled);
+
+			SetValue(form, "nudStatusST0", 3);
+			SetValue(form, "nudStatusDX0", 3);
+			SetValue(form, "nudStatusIQ0", 3);
+			Assert.Equal("マイナス特徴の合計が-100CPを越えています。\r\n現在 -180 cp", caution.Text);
+
+			SetValue(form, "nudStatusIQ0", 10);
+			SetValue(form, "nudStatusDX0", 10);
+			Assert.Equal("160", ProgramRun.TotalCp(form, 10));
+			Assert.False(caution.Visible);
+			form.Close();
+		}
 	}
 }
