@@ -148,7 +148,13 @@ namespace GurpsCharacterGenerator
             this.user_define_level = 0;
             this.feature_number = feature_number;
 
-            this.row_now = parent_form.character.GetFeature(feature_genre, feature_number);
+            DataRow[] rows = parent_form.character.GetFeatureTable().Select("FEATURE_NUMBER=" + feature_number);
+            if (rows.Length == 0)
+            {
+                // 一覧が古く、すでに外された特徴
+                return false;
+            }
+            this.row_now = rows[0];
             this.row_master = tdFeatureMaster.SearchPrimaryKey(commonRegex.regex.replace(this.row_now["特徴名"] + "", @"^\u3000+",""));
             if (row_master["ルールブック"] + "" == "ユーザー定義")
             {

@@ -87,7 +87,7 @@ namespace GurpsCharacterGenerator {
                 case "特徴":tpFeature.Select();break;
                 case "妖力":tpYouryoku.Select();break;
                 case "弱点":tpWeakPoint.Select();break;
-                default:return;
+                default:break;
             }
             UpdateFeatureGrid();
             UpdateHumanFace();
@@ -242,7 +242,7 @@ namespace GurpsCharacterGenerator {
                         if (((int)drv["変更削除不可"] & 4) > 0) {
                             MessageBox.Show("[" + (drv["特徴名"] + "").Replace("　","") + "]は増強限定を行えません");
                         } else {
-                            CustomizeForm f = new CustomizeForm(this,"" + drv["特徴ジャンル"],(int)drv["FEATURE_NUMBER"],new string[] { "" + drv["特徴名"] });
+                            CustomizeForm f = new CustomizeForm(this,"" + drv["特徴ジャンル"],(int)drv["FEATURE_NUMBER"],new string[] { commonRegex.regex.replace("" + character.GetFeature("" + drv["特徴ジャンル"],(int)drv["FEATURE_NUMBER"])["特徴名"],"^　","") });
                             this.Visible = false;
                             f.Location = this.Location;
                             f.Size = this.Size;

@@ -98,6 +98,32 @@ namespace GurpsCharacterGenerator.Tests
 			throw new MissingMethodException(obj.GetType().Name, name);
 		}
 
+		// ShowDialog blocks the caller: does what the user does in the modal dialog of type T that the trigger opens
+		internal static void InDialog<T>(Action trigger, Action<T> user) where T : Form
+		{
+			Exception error = null;
+			bool seen = false;
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				foreach (Form f in Application.OpenForms)
+				{
+					T dlg = f as T;
+					if (dlg == null || !dlg.Modal || !dlg.Visible) continue;
+					timer.Stop();
+					seen = true;
+					try { user(dlg); } catch (Exception e) { error = e; }
+					if (dlg.Visible) dlg.Close();
+					return;
+				}
+			};
+			timer.Start();
+			try { trigger(); } finally { timer.Dispose(); }
+			if (error != null) throw new InvalidOperationException("in " + typeof(T).Name, error);
+			if (!seen) throw new InvalidOperationException(typeof(T).Name + " was not shown");
+		}
+
 		// the value text of a lstTotalCp row
 		internal static string TotalCp(Form1 form, int row)
 		{

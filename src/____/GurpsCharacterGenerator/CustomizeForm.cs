@@ -349,6 +349,7 @@ namespace GurpsCharacterGenerator {
             if (0 < dgCustomizeList.SelectedCells.Count) {
                 row = dgCustomizeList.Rows[dgCustomizeList.SelectedCells[0].RowIndex];
                 DataRowView rowView = (DataRowView)row.DataBoundItem;
+                if (rowView == null) { return; }
                 SetupInputBox(rowView.Row, null);
                 UpdateButton();
                 dgCustomizeNow.CurrentCell = null;
