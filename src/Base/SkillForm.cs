@@ -357,7 +357,7 @@ namespace GurpsCharacterGenerator
                     if ((row_view["技能表示"] + "") == skill_name)
                     {
                         Application.DoEvents();
-                        dr.Cells[0].Selected = true;
+                        dgSkillList.CurrentCell = dr.Cells[0];
                         break;
                     }
                 }
@@ -457,6 +457,7 @@ namespace GurpsCharacterGenerator
 
                     lblTechnologyLevel.Visible = false;
                     nudTechnologyLevel.Visible = false;
+                    row_master = null;
                     return;
                 }
 
@@ -1088,7 +1089,7 @@ namespace GurpsCharacterGenerator
                         ary[1] = "Lv" + level;
 
                         lstSkillLevel.Items.Add(new ListViewItem(ary));
-
+                        temp_level = level;
                     }
                 }
             }
@@ -1096,7 +1097,7 @@ namespace GurpsCharacterGenerator
             {
                 // 基準能力値（または基準技能）からレベルを計算
                 int temp_level = 0;
-                string temp_status = cmbBaseStatus.Text;
+                string temp_status = rdoUserDefine2.Checked ? cmbBaseSkill.Text : cmbBaseStatus.Text;
                 if (temp_status == "") temp_status = txtSpecialty1.Text;
                 NonLearnSkillData nonLearn = new NonLearnSkillData(temp_status);
 
@@ -1113,6 +1114,7 @@ namespace GurpsCharacterGenerator
                         ary[0] = status.status_title;
                         ary[1] = "Lv" + level;
                         lstSkillLevel.Items.Add(new ListViewItem(ary));
+                        temp_level = level;
                     }
                 }
             }
@@ -1320,9 +1322,9 @@ namespace GurpsCharacterGenerator
                     row_edit["難易度"] = cmbSkillDifficultyDetail.Text;
                 }
                 row_edit["基準能力値"] = cmbBaseSkill.Text;
-                if (GurpsStatus.StatusString2StatusType(cmbBaseStatus.Text) == GurpsStatus.STATUS_TYPE.UNKNOWN)
+                if (GurpsStatus.StatusString2StatusType(cmbBaseSkill.Text) == GurpsStatus.STATUS_TYPE.UNKNOWN)
                 {
-                    row_edit["前提技能"] = cmbBaseStatus.Text + "1";
+                    row_edit["前提技能"] = cmbBaseSkill.Text + "1";
                 }
                 else
                 {

@@ -1310,6 +1310,10 @@ namespace GurpsCharacterGenerator {
 				case "1": res = GetSkillLevel4BaseStatusFromCP(cp, 1, 0); break;
 				case "0.5": res = GetSkillLevel4BaseStatusFromCP(cp, -1, -1); break;
 			}
+			switch (row_master["難易度"].ToString()) {
+				case "1cp毎": res = (int)cp; break;
+				case "2cp毎": res = (int)(cp / 2); break;
+			}
 			/*
 			 * 基準能力値から難易度を算出する
 			 * 並（０）・難（-1）・精神／易（２）・精神／並（３）、精神／難（４）、精神／至難（５）
@@ -1326,10 +1330,10 @@ namespace GurpsCharacterGenerator {
 				return (int)row_skill["lv4BaseStatus"];
 			} else {
 				switch (commonRegex.regex.matchOnce(row_master["難易度"].ToString(), @"/(.+)")) {
-					case "易": diff = 0; break;
-					case "並": diff = -1; break;
-					case "難": diff = -2; break;
-					case "至難": diff = -3; break;
+					case "易": diff = -2; break;
+					case "並": diff = -3; break;
+					case "難": diff = -4; break;
+					case "至難": diff = -5; break;
 					case "特殊1": diff = -4; break;
 					case "特殊2": diff = -5; break;
 				}
@@ -1458,6 +1462,7 @@ namespace GurpsCharacterGenerator {
 		internal virtual string[] RemoveSkillAll(string skill_name, GurpsStatus status) {
 			Queue<string> res = new Queue<string>();
 			foreach (DataRow row_skill in SearchSkillAllSpecialicy(skill_name, true)) {
+				res.Enqueue(row_skill["技能名"].ToString());
 				foreach (string removed_skill_name in RemoveSkill(row_skill, status)) {
 					res.Enqueue(removed_skill_name);
 				}
@@ -1535,6 +1540,7 @@ namespace GurpsCharacterGenerator {
 			string master_date = commonRegex.regex.replace(skill["難易度表示"].ToString(), "^.+/", "");
 			master_date = commonRegex.regex.replace(master_date, @"[\+\-]\d+$", "");
 			Queue<string> res = new Queue<string>();
+			res.Enqueue(master_date);
 			foreach (string parent_name in SearchParentSkillList(master_date)) {
 				res.Enqueue(parent_name);
 			}
