@@ -118,7 +118,7 @@ namespace GurpsCharacterGenerator {
 			foreach (DataRow row in ft.Select("特徴ジャンル='妖力'")) {
 				if ((row["特徴名"] + "") != "衣装") {
 					master_row = this.parent_form.character.GetMasterRow1("特徴"
-						, row["特徴名"] + "");
+						, commonRegex.regex.replace(row["特徴名"] + "", "^　", ""));
 					if ((master_row["特徴種別"] + "") != "ユーザー定義") {
 							continue;
 					}
@@ -174,9 +174,6 @@ namespace GurpsCharacterGenerator {
 				var found = false;
 				for (var i = 0; i < skill_list.Count; i++) {
 					if ((skill_list[i]["text"] + "") == skill_name) {
-						if (this.lstUseSkill.SelectedIndex == i) {
-							break;
-						}
 						new_skill_index = i;
 						found = true;
 						break;
@@ -184,6 +181,9 @@ namespace GurpsCharacterGenerator {
 				}
 				if (found) {
 					break;
+				}
+				if (skill_list.Table.Select("text='" + skill_name.Replace("'", "''") + "'").Length > 0) {
+					continue;
 				}
 				remove_target.Enqueue(data_row);
 			}
