@@ -66,17 +66,17 @@ namespace GurpsCharacterGenerator.Tests
 			SelectFeatureForm sff = OpenSelect(form, "tpFeature", "btnAddFeature");
 			ProgramRun.InDialog(() => DoubleClickList(sff, "≪特徴≫", "強い意志"), Enter("3レベル"));
 			Assert.Equal(12, (int)Feature(form, "強い意志")["cp"]);
-			Assert.Equal("12  cp", ProgramRun.TotalCp(form, 1));
+			Assert.Equal("12", ProgramRun.TotalCp(form, 1));
 
 			ProgramRun.InDialog(() => DoubleClickGrid(form, "dgFeature", "強い意志", 0), Enter("5レベル"));
 			Assert.Equal(20, (int)Feature(form, "強い意志")["cp"]);
-			Assert.Equal("20  cp", ProgramRun.TotalCp(form, 1));
+			Assert.Equal("20", ProgramRun.TotalCp(form, 1));
 
 			DataGridView grid = Get<DataGridView>(form, "dgFeature");
 			grid.CurrentCell = FindRow(grid, "特徴名", "強い意志").Cells[0];
 			Get<Button>(form, "btnRemoveFeature").PerformClick();
 			Assert.Null(Feature(form, "強い意志"));
-			Assert.Equal("0  cp", ProgramRun.TotalCp(form, 1));
+			Assert.Equal("0", ProgramRun.TotalCp(form, 1));
 			form.Close();
 		}
 
@@ -86,7 +86,7 @@ namespace GurpsCharacterGenerator.Tests
 			Form1 form = ProgramRun.OpenNew();
 			SelectFeatureForm sff = OpenSelect(form, "tpYouryoku", "btnAddYouryoku");
 			ProgramRun.InDialog(() => DoubleClickList(sff, "≪妖力≫", "鉤爪"), Enter("2レベル", "claws"));
-			Assert.Equal("10  cp", ProgramRun.TotalCp(form, 5));
+			Assert.Equal("10", ProgramRun.TotalCp(form, 5));
 
 			// 特定部位のみの鉤爪 may be put only on 鉤爪 (増強可グループ)
 			ProgramRun.InDialog<CustomizeForm>(() => DoubleClickGrid(form, "dgYouryoku", "claws", 1), c =>
@@ -99,7 +99,7 @@ namespace GurpsCharacterGenerator.Tests
 				Get<Button>(c, "btnOK").PerformClick();
 			});
 			Assert.Equal(9, (int)Feature(form, "claws")["cp"]);
-			Assert.Equal("9  cp", ProgramRun.TotalCp(form, 5));
+			Assert.Equal("9", ProgramRun.TotalCp(form, 5));
 			form.Close();
 		}
 
@@ -109,7 +109,7 @@ namespace GurpsCharacterGenerator.Tests
 			Form1 form = ProgramRun.OpenNew();
 			SelectFeatureForm sff = OpenSelect(form, "tpWeakPoint", "btnAddWeakPoint");
 			ProgramRun.InDialog(() => DoubleClickList(sff, "≪弱点≫", "日光に弱い"), Enter(null, "sunlight"));
-			Assert.Equal("-10  cp", ProgramRun.TotalCp(form, 7));
+			Assert.Equal("-10", ProgramRun.TotalCp(form, 7));
 
 			// without 弱点の限定 in the world settings a 弱点 takes only 伝染
 			ProgramRun.InDialog<CustomizeForm>(() => DoubleClickGrid(form, "dgWeakPoint", "sunlight", 1), c =>
@@ -133,7 +133,7 @@ namespace GurpsCharacterGenerator.Tests
 				Get<Button>(c, "btnOK").PerformClick();
 			});
 			Assert.Equal(16, (int)Feature(form, "強い意志")["cp"]);
-			Assert.Equal("16  cp", ProgramRun.TotalCp(form, 1));
+			Assert.Equal("16", ProgramRun.TotalCp(form, 1));
 			form.Close();
 		}
 
@@ -144,7 +144,7 @@ namespace GurpsCharacterGenerator.Tests
 			SelectFeatureForm sff = OpenSelect(form, "tpFeature", "btnAddFeature");
 			ProgramRun.InDialog(() => DoubleClickList(sff, "≪取得済み≫", "財産レベル"), Enter("金持ち"));
 			Assert.Contains("金持ち", Get<ComboBox>(form, "cmbZaisan").Text);
-			Assert.Equal("20  cp", ProgramRun.TotalCp(form, 8));
+			Assert.Equal("20", ProgramRun.TotalCp(form, 8));
 			form.Close();
 		}
 
@@ -177,7 +177,7 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal(0, (int)unaging["cp"]);
 			Assert.Equal(1, (int)unaging["変更削除不可"] & 1);
 			Assert.Equal(3, (int)form.character.GetFeature4Name("妖怪基本セット", false).Single()["変更削除不可"]);
-			Assert.Equal("0  cp", ProgramRun.TotalCp(form, 5));
+			Assert.Equal("0", ProgramRun.TotalCp(form, 5));
 
 			// the 基本セット view check shows the included ones
 			DataGridView grid = Get<DataGridView>(form, "dgYouryoku");
@@ -220,7 +220,7 @@ namespace GurpsCharacterGenerator.Tests
 			ProgramRun.InDialog(() => DoubleClickList(sff, "≪特徴≫", "ユーザー定義特徴"), define);
 			Assert.Equal(5, (int)Feature(form, "夜型")["cp"]);
 			Assert.Equal("ユーザー定義", form.character.GetMasterData("特徴", "夜型", "ルールブック"));
-			Assert.Equal("5  cp", ProgramRun.TotalCp(form, 1));
+			Assert.Equal("5", ProgramRun.TotalCp(form, 1));
 
 			ProgramRun.InDialog<EditFeatureForm>(() => DoubleClickList(sff, "≪特徴≫", "ユーザー定義特徴"), f =>
 			{
@@ -229,7 +229,7 @@ namespace GurpsCharacterGenerator.Tests
 				Get<Button>(f, "btnCancel").PerformClick();
 			});
 			Assert.Single(form.character.GetFeatureTable().Select("個別名='夜型'"));
-			Assert.Equal("5  cp", ProgramRun.TotalCp(form, 1));
+			Assert.Equal("5", ProgramRun.TotalCp(form, 1));
 			form.Close();
 		}
 
@@ -239,12 +239,12 @@ namespace GurpsCharacterGenerator.Tests
 			Form1 form = ProgramRun.OpenNew();
 			Get<TabControl>(form, "tabControl1").SelectedTab = Get<TabPage>(form, "tpFeature");
 			for (int i = 1; i <= 5; i++) Get<TextBox>(form, "txtQuirks" + i).Text = "癖" + i;
-			Assert.Equal("-5  cp", ProgramRun.TotalCp(form, 3));
+			Assert.Equal("-5", ProgramRun.TotalCp(form, 3));
 			Get<TextBox>(form, "txtQuirks2").Text = "";
 			Assert.Equal(" 0cp", Get<Label>(form, "lblQuirks2").Text);
 			Assert.Equal("-1cp", Get<Label>(form, "lblQuirks3").Text);
 			Assert.Equal(-4, form.character.TotalQuirksCP);
-			Assert.Equal("-4  cp", ProgramRun.TotalCp(form, 3));
+			Assert.Equal("-4", ProgramRun.TotalCp(form, 3));
 			form.Close();
 		}
 
@@ -260,13 +260,13 @@ namespace GurpsCharacterGenerator.Tests
 			ComboBox looks = Get<ComboBox>(form, "cmbYoubou");
 			Assert.True(looks.Enabled);
 			looks.SelectedIndex = Enumerable.Range(0, looks.Items.Count).First(i => looks.GetItemText(looks.Items[i]).Contains("美形"));
-			Assert.Equal("15  cp", ProgramRun.TotalCp(form, 8));
+			Assert.Equal("15", ProgramRun.TotalCp(form, 8));
 
 			// a double click on the label opens the feature itself
 			Label label = Get<GroupBox>(form, "grpHumanFace").Controls.OfType<Label>().First(l => l.Text == "容貌");
 			ProgramRun.InDialog(() => ProgramRun.Call(label, "OnDoubleClick", EventArgs.Empty), Enter("超美形"));
 			Assert.Contains("超美形", looks.Text);
-			Assert.Equal("25  cp", ProgramRun.TotalCp(form, 8));
+			Assert.Equal("25", ProgramRun.TotalCp(form, 8));
 			form.Close();
 		}
 	}

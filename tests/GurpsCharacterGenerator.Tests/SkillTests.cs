@@ -85,7 +85,7 @@ namespace GurpsCharacterGenerator.Tests
 			var expected = new Dictionary<string, string> { { "応急手当", "12" }, { "調査", "10" }, { "戦術", "10" }, { "外科手術", "10" },
 				{ "格闘", "10" }, { "隠密", "10" }, { "空手", "9" }, { "ランニング", "10" }, { "キック", "8" } };
 			Assert.Equal(expected, Levels(form));
-			Assert.Equal("28  cp", ProgramRun.TotalCp(form, 4));
+			Assert.Equal("28", ProgramRun.TotalCp(form, 4));
 
 			form = Reload(form);
 			Assert.Equal(expected, Levels(form));
