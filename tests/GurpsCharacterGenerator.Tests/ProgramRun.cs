@@ -50,13 +50,15 @@ namespace GurpsCharacterGenerator.Tests
 			return scf;
 		}
 
-		// picks the list row whose column has the value, as a user clicks it and presses 決定
+		// picks the first list row whose column has the value, as a user clicks it and presses 決定
 		internal static SelectCharacterForm Pick(SelectCharacterForm scf, string column, object value)
 		{
 			DataGridView grid = Get<DataGridView>(scf, "dgCharacter");
+			bool found = false;
 			foreach (DataGridViewRow row in grid.Rows)
 			{
-				row.Selected = ("" + ((DataRowView)row.DataBoundItem)[column]) == "" + value;
+				row.Selected = !found && ("" + ((DataRowView)row.DataBoundItem)[column]) == "" + value;
+				found |= row.Selected;
 			}
 			Get<Button>(scf, "btnEnter").PerformClick();
 			return scf;

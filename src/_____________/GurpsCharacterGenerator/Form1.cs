@@ -210,7 +210,7 @@ namespace GurpsCharacterGenerator {
 				if(regex.match(response, @"^/.+\.htm").Success) {
 					string tmp = regex.replace(response, @"^\r?\n.*", "");
 					tmp = regex.replace(response, "^/", "");
-					Process.Start(SERVER_URL + tmp);
+					try { Process.Start(SERVER_URL + tmp); } catch(Win32Exception) { }
 					e.Result = "";
 				} else if(regex.match(response, @"\d+\.htm").Success) {
 					Process.Start("http://youma-server.example/youma/character/" + regex.replace(response, "\r?\n.+", ""));
@@ -252,7 +252,7 @@ namespace GurpsCharacterGenerator {
 		}
 
 		private void lblWebsite_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-			System.Diagnostics.Process.Start(((LinkLabel)sender).Text);
+			try { System.Diagnostics.Process.Start(((LinkLabel)sender).Text); } catch(Win32Exception) { }
 		}
 
 		protected override void Dispose(bool disposing) {
