@@ -194,7 +194,7 @@ namespace GurpsCharacterGenerator
             this.lblFrequency3.Visible = !is_user_define;
             this.txtFeatureDetail.ReadOnly = !is_user_define;
 
-            this.feature_genre = this.row_master["特徴ジャンル"] + "";
+            this.feature_genre = (this.row_now != null ? this.row_now["特徴ジャンル"] : this.row_master["特徴ジャンル"]) + "";
             switch (this.feature_genre)
             {
                 case "特徴":

@@ -231,6 +231,14 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Single(form.character.GetFeatureTable().Select("個別名='夜型'"));
 			Assert.Equal("5", ProgramRun.TotalCp(form, 1));
 			form.Close();
+
+			// 再開後に編集しても特徴のまま
+			TabDatabase settings = ProgramRun.LoadSettings();
+			Form1 again = ProgramRun.Open(settings, ProgramRun.Pick(ProgramRun.SelectForm(settings), "キャラＩＤ", -1));
+			ProgramRun.InDialog(() => DoubleClickGrid(again, "dgFeature", "夜型", 0), Enter(null));
+			Assert.Equal("特徴", Feature(again, "夜型")["特徴ジャンル"]);
+			Assert.Equal("5", ProgramRun.TotalCp(again, 1));
+			again.Close();
 		}
 
 		[Fact]
