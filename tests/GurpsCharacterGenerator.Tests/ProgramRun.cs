@@ -100,26 +100,6 @@ namespace GurpsCharacterGenerator.Tests
 			throw new MissingMethodException(obj.GetType().Name, name);
 		}
 
-		// answers the next modal dialog of type T once it is shown, as a user would
-		internal static void OnDialog<T>(Action<T> answer) where T : Form
-		{
-			EventHandler idle = null;
-			idle = (s, e) =>
-			{
-				foreach (Form f in Application.OpenForms)
-				{
-					T dialog = f as T;
-					if (dialog != null && dialog.Visible)
-					{
-						Application.Idle -= idle;
-						answer(dialog);
-						return;
-					}
-				}
-			};
-			Application.Idle += idle;
-		}
-
 		// selects a grid row as a click on it does
 		internal static void SelectRow(DataGridView grid, string column, object value)
 		{

@@ -41,13 +41,7 @@ namespace GurpsCharacterGenerator.Tests
 			Get<TextBox>(form, "txtYoukaiName").Text = "狐";
 			SetStatus(form, "ST0", 12);
 			SetStatus(form, "DX0", 13);
-			ProgramRun.OnDialog<CustomizeForm>(cf =>
-			{
-				ProgramRun.SelectRow(Get<DataGridView>(cf, "dgCustomizeList"), "増強名", "妖怪の姿の時だけ使える");
-				Get<Button>(cf, "btnEntryCustomize").PerformClick();
-				Get<Button>(cf, "btnOK").PerformClick();
-			});
-			Get<Button>(form, "btnAddStatusPattern").PerformClick();
+			StatusTests.AddConditionPattern(form, "妖怪の姿の時だけ使える");
 			SetStatus(form, "ST1", 15);
 			AddFeature(form, "反射神経", 0);
 			AddFeature(form, "弱い意志", 2);

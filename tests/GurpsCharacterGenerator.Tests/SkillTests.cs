@@ -56,20 +56,6 @@ namespace GurpsCharacterGenerator.Tests
 			return ProgramRun.Open(settings, ProgramRun.SelectForm(settings));
 		}
 
-		// answers the next modal dialog (shown while the program waits in ShowDialog) as a user would
-		static void OnDialog(string type_name, Action<Form> answer)
-		{
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += (s, e) =>
-			{
-				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type_name && f.Visible);
-				if (dialog == null) return;
-				timer.Stop();
-				answer(dialog);
-			};
-			timer.Start();
-		}
-
 		[Fact]
 		public void EachDifficultyFamilyGetsItsLevelFromCpAndKeepsItAfterAReload()
 		{
@@ -158,10 +144,10 @@ namespace GurpsCharacterGenerator.Tests
 
 			// 外す on 応急手当: 外科手術 goes with it, and SkillForm says so
 			string message = null;
-			OnDialog("MessageBoxForm", box => { message = ProgramRun.Get<string>(box, "msgbox_text"); box.Close(); });
 			DataGridView grid = ProgramRun.Get<DataGridView>(form, "dgSkill");
 			grid.CurrentCell = grid.Rows[0].Cells[0];
-			ProgramRun.Get<Button>(form, "btnRemoveSkill").PerformClick();
+			// the message box is Mono's own modal form
+			ProgramRun.InDialog<Form>(() => ProgramRun.Get<Button>(form, "btnRemoveSkill").PerformClick(), box => { message = ProgramRun.Get<string>(box, "msgbox_text"); box.Close(); });
 			Assert.Contains("外科手術", message);
 			Assert.Equal(new[] { "空手", "キック", "瓦割り" }, Levels(form).Keys);
 			ProgramRun.Get<ListBox>(sf, "lstSkillGenre").SelectedItem = "≪取得済み技能≫";
@@ -187,8 +173,7 @@ namespace GurpsCharacterGenerator.Tests
 
 			// 能力値パターン追加, 完了 in its CustomizeForm: same abilities, so one level column and one preview line
 			Tab(form, "tpStatus");
-			OnDialog("CustomizeForm", cf => ProgramRun.Get<Button>(cf, "btnOK").PerformClick());
-			ProgramRun.Get<Button>(form, "btnAddStatusPattern").PerformClick();
+			ProgramRun.InDialog<CustomizeForm>(() => ProgramRun.Get<Button>(form, "btnAddStatusPattern").PerformClick(), cf => ProgramRun.Get<Button>(cf, "btnOK").PerformClick());
 			Tab(form, "tpSkill");
 			Assert.Equal(4, ProgramRun.Get<DataGridView>(form, "dgSkill").Columns.Count);
 			Select(sf, "≪技能一覧≫", "調査");

@@ -16,15 +16,14 @@ namespace GurpsCharacterGenerator.Tests
 		}
 
 		// 条件編集で増強を１つ付けて完了する
-		static void AddConditionPattern(Form1 form, string customize)
+		internal static void AddConditionPattern(Form1 form, string customize)
 		{
-			ProgramRun.OnDialog<CustomizeForm>(cf =>
+			ProgramRun.InDialog<CustomizeForm>(() => ProgramRun.Get<Button>(form, "btnAddStatusPattern").PerformClick(), cf =>
 			{
 				ProgramRun.SelectRow(ProgramRun.Get<DataGridView>(cf, "dgCustomizeList"), "増強名", customize);
 				ProgramRun.Get<Button>(cf, "btnEntryCustomize").PerformClick();
 				ProgramRun.Get<Button>(cf, "btnOK").PerformClick();
 			});
-			ProgramRun.Get<Button>(form, "btnAddStatusPattern").PerformClick();
 		}
 
 		[Fact]
