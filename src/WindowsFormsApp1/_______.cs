@@ -233,5 +233,10 @@ namespace GurpsCharacterGenerator {
             character.TotalCP = (int)nudTotalCP.Value;
             CalcTotalCp();
         }
+        //キャラクター名の変更
+        private void txtCharacterName_TextChanged(object sender,EventArgs e) {
+            if(is_starting == true) return;
+            CalcTotalCp();
+        }
     }
 }

@@ -191,6 +191,13 @@ namespace GurpsCharacterGenerator.Tests
 			ProgramRun.Call(form, "UpdateBattleData4Panch");
 			Assert.False((bool)Row(form, "牙 ＜格闘＞")["チェック1"]);
 			form.Close();
+
+			// 条件の無い鉤爪のチェックは外せない（読み取り専用の行）
+			form = ProgramRun.OpenNew("youma");
+			AddFeature(form, "鉤爪", 2, null);
+			ProgramRun.Get<TabControl>(form, "tabControl1").SelectedTab = ProgramRun.Get<TabPage>(form, "tpBattleData");
+			Assert.True(ProgramRun.Get<DataGridView>(form, "dgBattleData").Rows.Cast<DataGridViewRow>().Single(r => ((DataRowView)r.DataBoundItem)["タイトル"] + "" == "鉤爪(素手ボーナス)").ReadOnly);
+			form.Close();
 		}
 
 		[Fact]

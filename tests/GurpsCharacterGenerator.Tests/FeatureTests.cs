@@ -275,6 +275,20 @@ namespace GurpsCharacterGenerator.Tests
 			ProgramRun.InDialog(() => ProgramRun.Call(label, "OnDoubleClick", EventArgs.Empty), Enter("超美形"));
 			Assert.Contains("超美形", looks.Text);
 			Assert.Equal("25", ProgramRun.TotalCp(form, 8));
+
+			// 地位レベル: its cp follows the box at once; -1 is put back to 0
+			NumericUpDown chii = Get<NumericUpDown>(form, "nudChiiLevel");
+			Assert.True(chii.Enabled);
+			chii.Value = 2;
+			Assert.Equal("(10cp)", Get<Label>(form, "lblChiiLevelCp").Text);
+			Assert.Equal("35", ProgramRun.TotalCp(form, 8));
+			chii.Value = -1;
+			Assert.Equal(0, chii.Value);
+			Assert.Equal("(0cp)", Get<Label>(form, "lblChiiLevelCp").Text);
+			Assert.Equal("25", ProgramRun.TotalCp(form, 8));
+			DataRow chii_row = Feature(form, "地位レベル");
+			Assert.Equal("0", chii_row["レベル"] + "");
+			Assert.Equal("0", chii_row["cp"] + "");
 			form.Close();
 		}
 	}

@@ -62,6 +62,18 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal("17cp", Text(form, "lblStatusST2"));
 			Assert.Equal("35", ProgramRun.TotalCp(form, 0));
 
+			// 条件編集で２つある限定の先頭を外す
+			ProgramRun.InDialog<CustomizeForm>(() => ProgramRun.Call(grid, "OnCellDoubleClick", new DataGridViewCellEventArgs(0, 1)), cf =>
+			{
+				DataGridView now = ProgramRun.Get<DataGridView>(cf, "dgCustomizeNow");
+				now.CurrentCell = now.Rows[0].Cells[0];
+				ProgramRun.Get<Button>(cf, "btnRemoveCustomize").PerformClick();
+				Assert.Equal(1, now.Rows.Count);
+				ProgramRun.Get<Button>(cf, "btnOK").PerformClick();
+			});
+			Assert.Equal("-20%", ((System.Data.DataRowView)grid.Rows[1].DataBoundItem)["合計"]);
+			Assert.Equal("20cp", Text(form, "lblStatusST2"));
+
 			ProgramRun.Get<Button>(form, "btnDelStatusPattern").PerformClick();
 			Assert.Equal(2, form.character.GetStatusPatternCount());
 			Assert.Equal("18", ProgramRun.TotalCp(form, 0));
@@ -104,6 +116,8 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.False(upload.Enabled);
 
 			ProgramRun.Get<TextBox>(form, "txtCharacterName").Text = "太郎";
+			Assert.False(caution.Visible);
+			Assert.True(upload.Enabled);
 			ProgramRun.Get<NumericUpDown>(form, "nudTotalCP").Value = 100;
 			SetValue(form, "nudStatusST0", 17);
 			SetValue(form, "nudStatusDX0", 13);
@@ -121,6 +135,10 @@ namespace GurpsCharacterGenerator.Tests
 			SetValue(form, "nudStatusDX0", 10);
 			Assert.Equal("160", ProgramRun.TotalCp(form, 10));
 			Assert.False(caution.Visible);
+			ProgramRun.Get<TextBox>(form, "txtCharacterName").Text = " ";
+			Assert.Equal("キャラクター名を決めてください", caution.Text);
+			Assert.True(caution.Visible);
+			Assert.False(upload.Enabled);
 			form.Close();
 		}
 	}

@@ -304,7 +304,9 @@ namespace GurpsCharacterGenerator {
         private DataRow GetNowCustomize() {
             if (0 < dgCustomizeNow.SelectedCells.Count) {
                 DataGridViewRow row = dgCustomizeNow.Rows[dgCustomizeNow.SelectedCells[0].RowIndex];
-                return ((DataRowView)row.DataBoundItem).Row;
+                DataRowView rowView = (DataRowView)row.DataBoundItem;
+                if (rowView == null) { return null; }
+                return rowView.Row;
             } else if (0 < dgCustomizeNow.SelectedRows.Count) {
                 DataGridViewRow row = dgCustomizeNow.SelectedRows[0];
                 return ((DataRowView)row.DataBoundItem).Row;

@@ -682,6 +682,10 @@ namespace GurpsCharacterGenerator
 								tempbattledataRow["タイトル"] = featureRow["個別名"].ToString();
 							}
 							string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
+							if (dispConditionV.Length == 0)
+							{
+								tempbattledataRow["NUMBER"] = -1;
+							}
 							tempbattledataRow["固定補足"] = emptyLine + string.Join("\r\n", dispConditionV);
 							tempbattledataRow["補足"] = tempbattledataRow["固定補足"];
 							tempbattledataRow["VIEW_GENRE"] = 2;
