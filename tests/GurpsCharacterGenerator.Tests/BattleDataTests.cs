@@ -103,13 +103,16 @@ namespace GurpsCharacterGenerator.Tests
 			return Row(form, title)["値" + pattern] + "";
 		}
 
+		static DataGridViewRow GridRow(Form1 form, string title)
+		{
+			return ProgramRun.Get<DataGridView>(form, "dgBattleData").Rows.Cast<DataGridViewRow>().Single(r => ((DataRowView)r.DataBoundItem)["タイトル"] + "" == title);
+		}
+
 		// 利用者がチェック欄をクリックしたときと同じく、グリッドのセルの値を変える
 		static void Toggle(Form1 form, string title, int pattern)
 		{
-			DataGridView grid = ProgramRun.Get<DataGridView>(form, "dgBattleData");
-			DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().First(r => ((DataRowView)r.DataBoundItem)["タイトル"] + "" == title);
-			DataGridViewCell cell = row.Cells["チェック" + pattern];
-			grid.CurrentCell = cell;
+			DataGridViewCell cell = GridRow(form, title).Cells["チェック" + pattern];
+			cell.DataGridView.CurrentCell = cell;
 			cell.Value = !(bool)cell.Value;
 			Application.DoEvents();
 		}
@@ -196,7 +199,7 @@ namespace GurpsCharacterGenerator.Tests
 			form = ProgramRun.OpenNew("youma");
 			AddFeature(form, "鉤爪", 2, null);
 			ProgramRun.Get<TabControl>(form, "tabControl1").SelectedTab = ProgramRun.Get<TabPage>(form, "tpBattleData");
-			Assert.True(ProgramRun.Get<DataGridView>(form, "dgBattleData").Rows.Cast<DataGridViewRow>().Single(r => ((DataRowView)r.DataBoundItem)["タイトル"] + "" == "鉤爪(素手ボーナス)").ReadOnly);
+			Assert.True(GridRow(form, "鉤爪(素手ボーナス)").ReadOnly);
 			form.Close();
 		}
 
