@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -148,6 +149,27 @@ namespace GurpsCharacterGenerator.Tests
 			// 開いたままの妖術選択も外した妖術を知っている
 			Assert.Single(ProgramRun.Get<DataGridView>(form.select_youjutsu_form, "dgYoujutsuList").Rows);
 			Assert.False(SelectInList(form, 3, "千里眼", false).Enabled);
+			form.Close();
+		}
+
+		[Fact]
+		public void RemovingAYoujutsuAlsoRemovesTheOnesThatNeedItAtALevelAndAnUnknownOneStillOpens()
+		{
+			Form1 form = ProgramRun.OpenNew();
+			form.character.GetMasterRow1("妖術", "千里眼")["前提妖術"] = "透視1";	// 前提妖術 の「名前＋レベル」
+			DataRow toushi = Entry(form, "透視", "透視", 1, 1);
+			Entry(form, "千里眼", "千里眼", 1, 1);
+			Assert.Equal(new[] { "千里眼" }, form.character.RemoveYoujutsu((int)toushi["SKILL_NUMBER"], form.character.GetStatusPattern(-1)));
+			Assert.Empty(form.character.GetYoujutsuTable().Rows);
+
+			// マスターに無い妖術を持つ作業キャラも開ける
+			Entry(form, "衝撃波", "雷撃波", 3, 8);
+			form.Close();
+			string xml = Path.Combine(ProgramRun.ExeDir, "data", "character.xml");
+			File.WriteAllText(xml, File.ReadAllText(xml).Replace("<妖術名>衝撃波</妖術名>", "<妖術名>念話</妖術名>"));
+			TabDatabase settings = ProgramRun.LoadSettings();
+			form = ProgramRun.Open(settings, ProgramRun.SelectForm(settings));
+			Assert.Equal("雷撃波", form.character.GetYoujutsuTable().Rows[0]["個別名"]);
 			form.Close();
 		}
 

@@ -574,7 +574,7 @@ namespace GurpsCharacterGenerator {
       // これによって使用不能になる技能を探す
       foreach (DataRow chk in GetTabDatabase("妖術").Table.Rows) {
         foreach (string s in ("" + chk["前提妖術"]).Split(new string[] { "、" }, StringSplitOptions.RemoveEmptyEntries)) {
-          if (s == del_colname && ! this.CheckYoujutsuChain(s, status)) {
+          if (commonRegex.regex.replace(s, @"(\d+)$", "") == del_colname && ! this.CheckYoujutsuChain(s, status)) {
             ret.Enqueue("" + chk["妖術名"]);
           }
         }
@@ -628,6 +628,7 @@ namespace GurpsCharacterGenerator {
       if (row_master == null) {
         row_master = GetMasterRow1("妖術", "" + row_youjutsu["妖術名"]);
       }
+      if (row_master == null) { return ""; }
 
       string hanni = "" + row_master["妖術種別"];
       int length_maxshagekyori = (int)row_youjutsu["威力レベル"] * 10;
