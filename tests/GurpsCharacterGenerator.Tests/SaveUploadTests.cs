@@ -163,6 +163,22 @@ namespace GurpsCharacterGenerator.Tests
 		}
 
 		[Fact]
+		public void WorkSavedByANewerVersionIsNotTakenForOldData()
+		{
+			ProgramRun.OpenNew("youma").Close();
+			string xml = Path.Combine(ProgramRun.ExeDir, "data", "character.xml");
+			File.WriteAllText(xml, System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(xml), "(プログラムバージョン</項目名>\\s*<値>0</値>\\s*<補足>)[^<]+", "${1}1.1.0"));
+			TabDatabase settings = ProgramRun.LoadSettings();
+			SelectCharacterForm scf = ProgramRun.SelectForm(settings);
+			// 読み込んだ直後（保存で今のバージョンが書かれる前）
+			Form1 resumed = new Form1(settings, scf.GetCharacterId(), scf.GetLocalRule(), scf.GetTotalCp());
+			Assert.True(resumed.character.CheckVersion(1, 0, 2));
+			Assert.True(resumed.character.CheckVersion(1, 0, 28));
+			Assert.False(resumed.character.CheckVersion(1, 1, 1));
+			resumed.Dispose();
+		}
+
+		[Fact]
 		public void AnUploadedCharacterComesBackFromTheListWithEveryTableAndIsUploadedAgainUnderItsId()
 		{
 			Form1 form = ProgramRun.OpenNew("youma");

@@ -118,6 +118,32 @@ namespace GurpsCharacterGenerator.Tests
 		}
 
 		[Fact]
+		public void RemovingEideticMemoryTakesItsBonusOffTheSkills()
+		{
+			Form1 form = ProgramRun.OpenNew("youma");
+			EditFeatureForm ef = new EditFeatureForm(form);
+			ef.Setup("記憶力");
+			ef.Show();
+			ProgramRun.Get<ListBox>(ef, "lstFeatureLevel").SelectedIndex = 0;
+			ProgramRun.Get<Button>(ef, "btnEntryFeature").PerformClick();
+			ef.Close();
+			SkillForm sf = Skills(form);
+			Select(sf, "≪技能一覧≫", "調査");
+			Take(sf, 2);	// 記憶力 1: 精神の技能は 2cp が 4cp の扱い
+			Assert.Equal("11", Levels(form)["調査"]);
+
+			// 外す on the 特徴 tab; the skill grid is drawn again when the next skill is taken
+			Tab(form, "tpFeature");
+			ProgramRun.SelectRow(ProgramRun.Get<DataGridView>(form, "dgFeature"), "特徴名", "記憶力");
+			ProgramRun.Get<Button>(form, "btnRemoveFeature").PerformClick();
+			sf = Skills(form);
+			Select(sf, "≪技能一覧≫", "格闘");
+			Take(sf, 1);
+			Assert.Equal("10", Levels(form)["調査"]);
+			form.Close();
+		}
+
+		[Fact]
 		public void RemovingASkillRemovesTheSkillsThatRestOnIt()
 		{
 			Form1 form = ProgramRun.OpenNew("youma");

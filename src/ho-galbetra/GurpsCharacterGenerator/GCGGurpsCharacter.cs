@@ -775,6 +775,11 @@ namespace GurpsCharacterGenerator {
 					}
 				} else {
 					eidetic_memory_level = 0;
+					if (old_level > 0) {
+						foreach (DataRow skill_row in dtSkill.Rows) {
+							CalcLv4BaseStatus(skill_row);
+						}
+					}
 				}
 				return;
 			}
@@ -1590,8 +1595,10 @@ namespace GurpsCharacterGenerator {
 		internal bool CheckVersion(int major, int minor, int program) {
 			string ver = GetCharacterInfomationString("プログラムバージョン") ?? "";
 			if (ver == "") { return false; }
-			if (commonRegex.regex.matchOnce2int(ver, @"^(\d+)", 0) < major) { return false; }
-			if (commonRegex.regex.matchOnce2int(ver, @"^\d+\.(\d+)", 0) < minor) { return false; }
+			int ver_major = commonRegex.regex.matchOnce2int(ver, @"^(\d+)", 0);
+			int ver_minor = commonRegex.regex.matchOnce2int(ver, @"^\d+\.(\d+)", 0);
+			if (ver_major != major) { return ver_major > major; }
+			if (ver_minor != minor) { return ver_minor > minor; }
 			if (commonRegex.regex.matchOnce2int(ver, @"^\d+\.\d+\.(\d+)", 0) < program) { return false; }
 			return true;
 		}
