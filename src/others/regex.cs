@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.RegularExpressions;
 
 namespace commonRegex
@@ -65,7 +66,7 @@ namespace commonRegex
         public static double ToDouble(string value,double error_value)
         {
             double his;
-            if (double.TryParse(value.Replace("+", ""), out his)) return his;
+            if (double.TryParse(value.Replace("+", ""), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out his)) return his;
             return error_value;
         }
     }

@@ -1,6 +1,8 @@
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace GurpsCharacterGenerator.Tests
@@ -43,6 +45,24 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal(350, (int)dt.Rows[1]["総ＣＰ"]);
 			Assert.Equal("太郎", dt.Rows[1]["キャラ名"]);
 		}
+		[Fact]
+		public void DecimalsInTheFilesReadTheSameUnderACommaDecimalLocale()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				TabDatabase td = new TabDatabase("特徴", 1);
+				td.SetupDoubleKeys("ＣＰ／レベル");
+				td.LoadFileFromText("特徴名\tＣＰ／レベル\t\r\n早口\t0.5\t\r\n");
+				Assert.Equal(0.5, (double)td.SearchKey1("早口")["ＣＰ／レベル"]);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
 		[Fact]
 		public void EofBlocksAddColumnsAndLaterRowsReplaceTheSameKey()
 		{
