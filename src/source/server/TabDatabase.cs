@@ -169,7 +169,7 @@ namespace GurpsCharacterGenerator
 			{
 				using(StreamReader sr = new StreamReader(filepath, System.Text.Encoding.GetEncoding("Shift_JIS")))
 				{
-					LoadFile(sr);
+					if(LoadFile(sr) == null) return null;
 				}
 				return dt;
 			}

@@ -31,8 +31,14 @@ namespace CommonWebAccess
             req.ContentLength = memPostData.Length;
 
             Stream reqStream = req.GetRequestStream();
-            reqStream.Write(memPostData.ToArray(), 0, (int)memPostData.Length);
-            reqStream.Close();
+            try
+            {
+                reqStream.Write(memPostData.ToArray(), 0, (int)memPostData.Length);
+            }
+            finally
+            {
+                reqStream.Close();
+            }
 
             WebResponse res = null;
             try
@@ -51,8 +57,14 @@ namespace CommonWebAccess
 
             Stream resStream = res.GetResponseStream();
             StreamReader sr = new StreamReader(resStream, enc);
-            html = sr.ReadToEnd();
-            sr.Close();
+            try
+            {
+                html = sr.ReadToEnd();
+            }
+            finally
+            {
+                sr.Close();
+            }
 
             return html;
         }
