@@ -20,6 +20,7 @@ namespace GurpsCharacterGenerator {
         string[] init_customize = new string[] { }; //初期どう猛化とか
         bool is_starting = true;
         string last_customize_ex = "";
+        string ng_text = "";
 
         internal CustomizeForm(Form1 main_form, string key, int data_no, params string[] key_group) {
             InitializeComponent();
@@ -194,6 +195,7 @@ namespace GurpsCharacterGenerator {
                     dtCustomizeMaster.Rows.Add(row);
                 }
             } else {
+                ng_text = NG;
                 lblCaution.Text = NG;
                 btnEntryCustomize.Visible = false;
             }
@@ -620,6 +622,9 @@ namespace GurpsCharacterGenerator {
         private void btnRemoveCustomize_Click(object sender, System.EventArgs e) {
             DataRow rowNow = GetNowCustomize();
             dtCustomize.Rows.Remove(rowNow);
+            if (rowNow == rowInputGroupNow) {
+                rowInputGroupNow = null;
+            }
             UpdateTotalPercent();
             SetCustomizeListFilter();
         }
@@ -755,7 +760,9 @@ namespace GurpsCharacterGenerator {
             btnRemoveCustomize.Enabled = (0 < dgCustomizeNow.SelectedCells.Count) || (0 < dgCustomizeNow.SelectedRows.Count);
             string cn = "";
             lblCaution.Text = "";
-            if (txtCustomizeName.Text == "") {
+            if (ng_text != "") {
+                cn = ng_text;
+            } else if (txtCustomizeName.Text == "") {
                 cn = "増強/限定名を入力してください。";
             } else {
                 if (nudCustomizePercent.Value != 0 && rowInputGroupMaster != null) {
