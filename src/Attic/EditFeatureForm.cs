@@ -645,7 +645,7 @@ namespace GurpsCharacterGenerator
             {
                 int org_index = this.objFrenquency[now_freq.chain_to].lstFreq.SelectedIndex;
                 this.UpdateCustomLevelList(now_freq.chain_to, this.rowsLevel[now_freq.lstFreq.SelectedIndex], -1);
-                this.objFrenquency[now_freq.chain_to].lstFreq.SelectedIndex = org_index;
+                this.objFrenquency[now_freq.chain_to].lstFreq.SelectedIndex = Math.Min(org_index, this.objFrenquency[now_freq.chain_to].lstFreq.Items.Count - 1);
             }
             this.UpdateFeatureDetailText();
             this.CalcTotalCP();
@@ -914,6 +914,7 @@ namespace GurpsCharacterGenerator
             }
             int result_cp = this.total_cp;
             int result_number = this.feature_number;
+            string result_genre = this.feature_genre;
             if (parent_form.IS_HUMAN_CHARACTER)
             {
                 // 人間族は常に特徴
@@ -978,11 +979,12 @@ namespace GurpsCharacterGenerator
 
             // 一時編集データを更新する
             DataView dv = null;
-            if (result_number < 0)
+            if (result_number < 0 || result_genre != this.feature_genre)
             {
-                dv = parent_form.character.GetCustomize(this.feature_genre, result_number);
+                dv = parent_form.character.GetCustomize(result_genre, result_number);
                 foreach (DataRowView row in dv)
                 {
+                    row.Row["base"] = this.feature_genre;
                     row.Row["number"] = this.feature_number;      // 登録番号を入力する
                 }
             }
