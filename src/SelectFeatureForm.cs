@@ -529,6 +529,10 @@ namespace GurpsCharacterGenerator
 				{
 					row.DefaultCellStyle.BackColor = Color.LightGray;
 				}
+				else
+				{
+					row.DefaultCellStyle.BackColor = Color.Empty;
+				}
 			}
 		}
 
