@@ -96,10 +96,29 @@ namespace GurpsCharacterGenerator.Tests
 				Assert.NotNull(row);
 				row.Selected = true;
 				Get<Button>(c, "btnEntryCustomize").PerformClick();
+				// 外した後も入力欄に残る内容を反映すると、もう一度つく
+				Get<Button>(c, "btnRemoveCustomize").PerformClick();
+				Get<Button>(c, "btnEntryCustomize").PerformClick();
+				Assert.Equal(1, Get<DataGridView>(c, "dgCustomizeNow").Rows.Count);
 				Get<Button>(c, "btnOK").PerformClick();
 			});
 			Assert.Equal(9, (int)Feature(form, "claws")["cp"]);
 			Assert.Equal("9", ProgramRun.TotalCp(form, 5));
+			form.Close();
+		}
+
+		[Fact]
+		public void AHumanIsToldWhyAFeatureTakesNoCustomization()
+		{
+			Form1 form = ProgramRun.OpenNew("youma_human");
+			SelectFeatureForm sff = OpenSelect(form, "tpFeature", "btnAddFeature");
+			ProgramRun.InDialog(() => DoubleClickList(sff, "≪特徴≫", "強い意志"), Enter("1レベル"));
+			sff.Hide();
+			ProgramRun.InDialog<CustomizeForm>(() => DoubleClickGrid(form, "dgFeature", "強い意志", 1), c =>
+			{
+				Assert.Equal("人間は増強限定を行えません", Get<Label>(c, "lblCaution").Text);
+				Get<Button>(c, "btnCancel").PerformClick();
+			});
 			form.Close();
 		}
 
@@ -239,6 +258,56 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal("特徴", Feature(again, "夜型")["特徴ジャンル"]);
 			Assert.Equal("5", ProgramRun.TotalCp(again, 1));
 			again.Close();
+		}
+
+		[Fact]
+		public void ANegativeUserDefinedYouryokuBecomesAWeakPointWithItsLimitation()
+		{
+			Form1 form = ProgramRun.OpenNew();
+			SelectFeatureForm sff = OpenSelect(form, "tpYouryoku", "btnAddYouryoku");
+			ProgramRun.InDialog<EditFeatureForm>(() => DoubleClickList(sff, "≪妖力≫", "ユーザー定義妖力"), f =>
+			{
+				Get<TextBox>(f, "txtFeatureNameMine").Text = "nightonly";
+				Get<NumericUpDown>(f, "nudFeatureCp").Value = -10;
+				Get<TextBox>(f, "txtFeatureDetail").Text = "夜だけ。";
+				ProgramRun.InDialog<CustomizeForm>(() => Get<Button>(f, "btnCustomize").PerformClick(), c =>
+				{
+					FindRow(Get<DataGridView>(c, "dgCustomizeList"), "増強名", "妖怪の姿の時だけ使える").Selected = true;
+					Get<Button>(c, "btnEntryCustomize").PerformClick();
+					Get<Button>(c, "btnOK").PerformClick();
+				});
+				Get<Button>(f, "btnEntryFeature").PerformClick();
+			});
+			DataRow weak = Feature(form, "nightonly");
+			Assert.Equal("弱点", weak["特徴ジャンル"]);
+			Assert.Equal(-9, (int)weak["cp"]);
+			Assert.Equal(1, form.character.GetCustomize("弱点", (int)weak["FEATURE_NUMBER"]).Count);
+
+			// 取得済みの妖力を負のcpに直しても同じ
+			sff = OpenSelect(form, "tpYouryoku", "btnAddYouryoku");
+			ProgramRun.InDialog<EditFeatureForm>(() => DoubleClickList(sff, "≪妖力≫", "ユーザー定義妖力"), f =>
+			{
+				Get<TextBox>(f, "txtFeatureNameMine").Text = "dayonly";
+				Get<NumericUpDown>(f, "nudFeatureCp").Value = 10;
+				Get<TextBox>(f, "txtFeatureDetail").Text = "昼だけ。";
+				Get<Button>(f, "btnEntryFeature").PerformClick();
+			});
+			sff.Hide();
+			ProgramRun.InDialog<CustomizeForm>(() => DoubleClickGrid(form, "dgYouryoku", "dayonly", 1), c =>
+			{
+				FindRow(Get<DataGridView>(c, "dgCustomizeList"), "増強名", "妖怪の姿の時だけ使える").Selected = true;
+				Get<Button>(c, "btnEntryCustomize").PerformClick();
+				Get<Button>(c, "btnOK").PerformClick();
+			});
+			ProgramRun.InDialog<EditFeatureForm>(() => DoubleClickGrid(form, "dgYouryoku", "dayonly", 0), f =>
+			{
+				Get<NumericUpDown>(f, "nudFeatureCp").Value = -10;
+				Get<Button>(f, "btnEntryFeature").PerformClick();
+			});
+			weak = Feature(form, "dayonly");
+			Assert.Equal("弱点", weak["特徴ジャンル"]);
+			Assert.Equal(1, form.character.GetCustomize("弱点", (int)weak["FEATURE_NUMBER"]).Count);
+			form.Close();
 		}
 
 		[Fact]
