@@ -914,7 +914,7 @@ namespace GurpsCharacterGenerator
             }
             int result_cp = this.total_cp;
             int result_number = this.feature_number;
-            string result_genre = this.feature_genre;
+            string result_genre = (this.feature_genre == "ユーザー定義" ? "妖力" : this.feature_genre);
             if (parent_form.IS_HUMAN_CHARACTER)
             {
                 // 人間族は常に特徴
