@@ -243,6 +243,25 @@ namespace GurpsCharacterGenerator.Tests
 		}
 
 		[Fact]
+		public void YoujutsuWithAnActiveDefenceGetsADefenceRowAndAFailedRebuildDoesNotStopTheNext()
+		{
+			Form1 form = Build();
+			form.character.GetMasterRow1("ダメージ", "衝撃波")["能動防御種別"] = "受け";
+			Rebuild(form);
+			Assert.Equal("4+1", Value(form, "受け＜衝撃波＞", 0));	// 精度8の1/2 + 反射神経
+			Assert.Equal("4+1", Value(form, "受け＜衝撃波＞", 1));
+
+			// 能動防御/ の無い攻撃技能の行で作り直しが失敗しても、直した後の作り直しは行われる
+			DataRow karate = form.character.GetMasterRow1("攻撃技能", "空手");
+			karate["能動防御/"] = 0;
+			Assert.Throws<System.Reflection.TargetInvocationException>(() => Rebuild(form));
+			karate["能動防御/"] = 3;
+			Rebuild(form);
+			Assert.Equal("8+1", Value(form, "受け＜空手＞", 0));
+			form.Close();
+		}
+
+		[Fact]
 		public void AttackFormOpensWhenAYouryokuIncludesAnother()
 		{
 			Form1 form = ProgramRun.OpenNew("youma");

@@ -517,7 +517,7 @@ namespace GurpsCharacterGenerator
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 							U["チェック" + i] = b3;
 							String k2 = "";
-							if (tempbonus2 > 0) k2 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
+							if (tempbonus2 != 0) k2 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
 							if (speedBillei != 1) k2 += " x" + speedBillei;
 							if (b3)
 							{
@@ -593,8 +593,8 @@ namespace GurpsCharacterGenerator
 							tempbattledataRow["チェック" + i] = b3;
 							tempbattledataRow["ボーナス" + i] = 2;
 							tempbattledataRow["値" + i] = "±2";
-							value_INITIATIVE[i] += -2;
-							value_MAX_INITIATIVE[i] += 2;
+							if (b3) value_INITIATIVE[i] += -2;
+							if (b3) value_MAX_INITIATIVE[i] += 2;
 						}
 						this.dtBattleData.Rows.Add(tempbattledataRow);
 					}
@@ -944,9 +944,9 @@ namespace GurpsCharacterGenerator
 						}
 						int yokeBairitu1 = (int)this.character.GetMasterRow1("世界設定", "妖術の能動防御*")["値"];
 						int yokeBairitu2 = (int)this.character.GetMasterRow1("世界設定", "妖術の能動防御/")["値"];
-						foreach (DataRow targetRow in this.BattleDataCustomizeHash2Array(hshYoujutsuGroup, g))
+						foreach (DataRow targetRow in this.BattleDataCustomizeHash2Array(hshYoujutsuGroup, "ダメージ"))
 						{
-							DataRow attackRow = this.character.GetMasterRow1("ダメージ", commonRegex.regex.replace(targetRow["技能名"].ToString(), "／.+", ""));
+							DataRow attackRow = this.character.GetMasterRow1("ダメージ", commonRegex.regex.replace(targetRow["妖術名"].ToString(), "／.+", ""));
 							if (attackRow != null && attackRow["能動防御種別"].ToString() != "")
 							{
 								DataRow emptyRow = this.dtBattleData.NewRow();
@@ -987,8 +987,8 @@ namespace GurpsCharacterGenerator
 			finally
 			{
 				System.Threading.Monitor.Exit(this);
+				this.isUpdatingBattleData = false;
 			}
-			this.isUpdatingBattleData = false;
 			this.rebuild_battle_data = false;
 		}
 

@@ -12,11 +12,13 @@ namespace GurpsCharacterGenerator
     public partial class Form1 : Form
     {
         #region 画面初期化・更新メソッド
+        private Font boldFond;
+
         private void UpdateBattleDataGridColor()
         {
             lock (this)
             {
-                Font boldFond = new Font(dgBattleData.DefaultCellStyle.Font, dgBattleData.Font.Style | FontStyle.Bold);
+                if (boldFond == null) boldFond = new Font(dgBattleData.DefaultCellStyle.Font, dgBattleData.Font.Style | FontStyle.Bold);
                 foreach (DataGridViewRow row in dgBattleData.Rows)
                 {
                     DataRowView view = (DataRowView)row.DataBoundItem;
