@@ -396,7 +396,7 @@ namespace GurpsCharacterGenerator {
                 new_row["難易度表示"] = skill_row["難易度表示"];
                 for (int n = 0; n < ary_skill_status_pattern.Length; n++) {
                     GurpsStatus_Youma youma = ary_skill_status_pattern[n];
-                    new_row["レベル" + n] = character.GetSkillLevel(skill_row,youma);
+                    new_row[n + 3] = character.GetSkillLevel(skill_row,youma);
                 }
                 dtGridSkill.Rows.Add(new_row);
                 total_skill_cp += (double)skill_row["cp"];

@@ -215,6 +215,16 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal("14", Levels(form, 1)["応急手当"]);
 			sf.Setup("応急手当");
 			Assert.Equal(new[] { "Lv12", "Lv14" }, ProgramRun.Get<ListView>(sf, "lstSkillLevel").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+
+			// a third pattern with IQ 12, then IQ 10 again in the second: the second has no column, the third has one
+			Tab(form, "tpStatus");
+			ProgramRun.InDialog<CustomizeForm>(() => ProgramRun.Get<Button>(form, "btnAddStatusPattern").PerformClick(), cf => ProgramRun.Get<Button>(cf, "btnOK").PerformClick());
+			((NumericUpDown)form.Controls.Find("nudStatusIQ2", true)[0]).Value = 12;
+			((NumericUpDown)form.Controls.Find("nudStatusIQ1", true)[0]).Value = 10;
+			Tab(form, "tpSkill");
+			Assert.Equal(5, ProgramRun.Get<DataGridView>(form, "dgSkill").Columns.Count);
+			Assert.Equal("12", Levels(form, 0)["応急手当"]);
+			Assert.Equal("14", Levels(form, 2)["応急手当"]);
 			form.Close();
 		}
 	}
