@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -107,6 +109,29 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Null(Get<StartupForm>(form, "server_upload_progress_form"));
 		}
 
+		// サーバーに代わってローカルの一回きりのサーバーが登録に answer と答える
+		static void UploadAnswered(Form1 form, string answer)
+		{
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			HttpListener server = new HttpListener();
+			server.Prefixes.Add("http://*:" + port + "/");
+			server.Start();
+			server.BeginGetContext(r =>
+			{
+				HttpListenerContext c = server.EndGetContext(r);
+				new StreamReader(c.Request.InputStream).ReadToEnd();
+				byte[] body = Encoding.ASCII.GetBytes(answer);
+				c.Response.OutputStream.Write(body, 0, body.Length);
+				c.Response.Close();
+			}, null);
+			IWebProxy proxy = WebRequest.DefaultWebProxy;
+			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
+			try { Upload(form); } finally { WebRequest.DefaultWebProxy = proxy; server.Close(); }
+		}
+
 		static string[] StoredIds()
 		{
 			string dir = Path.Combine(Store, "chara");
@@ -208,6 +233,18 @@ namespace GurpsCharacterGenerator.Tests
 			Assert.Equal(ids.Length + 1, StoredIds().Length);
 			Assert.Contains("\n0\t13\t30\t", StoredFile(id, "my_status.txt"));
 			loaded.Close();
+		}
+
+		// 日付付きのページ名 <8桁>-<id>.htm の答えでは、ハイフンの後の id を持つ
+		[Fact]
+		public void AnUploadAnsweredWithADatedPageNameKeepsTheIdAfterTheHyphen()
+		{
+			Form1 form = ProgramRun.OpenNew("youma");
+			Get<TextBox>(form, "txtCharacterName").Text = "山田花子";
+			UploadAnswered(form, "/character/20240101-12345.htm");
+			Assert.Equal(12345, Get<int>(form, "chara_id"));
+			Assert.DoesNotContain("失敗", Get<Label>(form, "lblCautionAll").Text);
+			form.Close();
 		}
 
 		[Fact]

@@ -219,7 +219,7 @@ namespace GurpsCharacterGenerator {
 				if(regex.match(response, @"\d+\-\d{0,4}\.htm").Success) {
 					chara_id = regex.matchOnce2int(response, @"(\d+)\-\d+\.htm", chara_id);
 				} else if(regex.match(response, @"\d{8}\-\d+\.htm").Success) {
-					chara_id = regex.matchOnce2int(response, @"/\-(\d+)\.htm", chara_id);
+					chara_id = regex.matchOnce2int(response, @"\d{8}\-(\d+)\.htm", chara_id);
 				} else if(regex.match(response, @"/\d+\.htm").Success) {
 					chara_id = regex.matchOnce2int(response, @"/(\d+)\.htm", chara_id);
 				} else if(response == null) {
