@@ -208,8 +208,8 @@ namespace GurpsCharacterGenerator {
 				worker.ReportProgress(0, "アップロード中");
 				String response = WebAccess.PostHtml("http://youma-server.example/youma/cgi/chara_upload.cgi", get_values);
 				if(regex.match(response, @"^/.+\.htm").Success) {
-					string tmp = regex.replace(response, @"^\r?\n.*", "");
-					tmp = regex.replace(response, "^/", "");
+					string tmp = regex.replace(response, @"\r?\n.*", "");
+					tmp = regex.replace(tmp, "^/", "");
 					try { Process.Start(SERVER_URL + tmp); } catch(Win32Exception) { }
 					e.Result = "";
 				} else if(regex.match(response, @"\d+\.htm").Success) {
