@@ -166,7 +166,7 @@ namespace GurpsCharacterGenerator {
 			server_upload_progress_form.ReportProgress("送信データ準備開始");
 			initializeBattleData();
 			SaveAllData();
-			bgwUploadData.RunWorkerAsync();
+			bgwUploadData.RunWorkerAsync(txtYoukaiNetrowk.Text);
 		}
 
 		private void btnUpload2Server_Click(object sender, EventArgs e) {
@@ -194,7 +194,7 @@ namespace GurpsCharacterGenerator {
 				get_values["chara_id"] = this.chara_id;
 				get_values["pass"] = this.password;
 				get_values["local_rule"] = local_rule;
-				get_values["network_name"] = TabDatabase.ReplaceHtml2Text(txtYoukaiNetrowk.Text, false);
+				get_values["network_name"] = TabDatabase.ReplaceHtml2Text(e.Argument, false);
 				get_values["character_name"] = character.CharacterName;
 				get_values["total_cp"] = character.TotalCP;
 				get_values["public_open"] = character.public_open ? 1 : 0;
