@@ -235,15 +235,19 @@ namespace GurpsCharacterGenerator.Tests
 			loaded.Close();
 		}
 
-		// 日付付きのページ名 <8桁>-<id>.htm の答えでは、ハイフンの後の id を持つ
+		// 答えが /character/<id>.htm 以外のページ名でも id を持つ
 		[Fact]
-		public void AnUploadAnsweredWithADatedPageNameKeepsTheIdAfterTheHyphen()
+		public void AnUploadAnsweredWithADatedOrANumberedPageNameKeepsItsId()
 		{
 			Form1 form = ProgramRun.OpenNew("youma");
 			Get<TextBox>(form, "txtCharacterName").Text = "山田花子";
+			// 日付付き <8桁>-<id>.htm：ハイフンの後が id
 			UploadAnswered(form, "/character/20240101-12345.htm");
 			Assert.Equal(12345, Get<int>(form, "chara_id"));
 			Assert.DoesNotContain("失敗", Get<Label>(form, "lblCautionAll").Text);
+			// <id>-<枝番>.htm の答え：開けないページは登録を失敗にせず、id を持つ
+			UploadAnswered(form, "678-1.htm");
+			Assert.Equal(678, Get<int>(form, "chara_id"));
 			form.Close();
 		}
 

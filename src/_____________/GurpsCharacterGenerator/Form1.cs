@@ -213,7 +213,7 @@ namespace GurpsCharacterGenerator {
 					try { Process.Start(SERVER_URL + tmp); } catch(Win32Exception) { }
 					e.Result = "";
 				} else if(regex.match(response, @"\d+\.htm").Success) {
-					Process.Start("http://youma-server.example/youma/character/" + regex.replace(response, "\r?\n.+", ""));
+					try { Process.Start("http://youma-server.example/youma/character/" + regex.replace(response, "\r?\n.+", "")); } catch(Win32Exception) { }
 					e.Result = "";
 				}
 				if(regex.match(response, @"\d+\-\d{0,4}\.htm").Success) {
