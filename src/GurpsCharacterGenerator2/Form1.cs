@@ -351,7 +351,8 @@ namespace GurpsCharacterGenerator
                     }
 
                     //身元
-                    parent_login_bool = (int)(UpdateComboBoxData(cmbMimoto, "身元", true)["レベル"]) == 2;
+                    DataRow mimoto = UpdateComboBoxData(cmbMimoto, "身元", true);
+                    parent_login_bool = mimoto != null && (int)(mimoto["レベル"]) == 2;
 
                     //戸籍
                     UpdateComboBoxData(cmbKoseki, "戸籍", mimoto_bool && parent_login_bool);
