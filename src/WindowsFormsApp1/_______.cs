@@ -106,7 +106,7 @@ namespace GurpsCharacterGenerator {
         //巨大化縮小のパターン特殊効果
         private void dgStatusCustomize_CellContentClick(object sender,DataGridViewCellEventArgs e) {
             DataGridView dg = (DataGridView)sender;
-            if(dg.Columns[e.ColumnIndex].Name == "Button") {
+            if(e.RowIndex >= 0 && dg.Columns[e.ColumnIndex].Name == "Button") {
                 int status_number = e.RowIndex + 1;
                 OpenStatusCustomizeEditForm(status_number);
             }
