@@ -251,6 +251,7 @@ namespace GurpsCharacterGenerator {
                             this.Location = f.Location;
                             this.Size = f.Size;
                             this.Visible = true;
+                            f.Dispose();
                         }
                         return;
                     }
@@ -262,6 +263,7 @@ namespace GurpsCharacterGenerator {
                     if(f.Setup("" + drv["特徴ジャンル"], (int)drv["FEATURE_NUMBER"])) {
                         result = f.ShowDialog();
                     }
+                    f.Dispose();
                 }
             }finally {
                 if (result == DialogResult.OK) {

@@ -666,6 +666,7 @@ namespace GurpsCharacterGenerator
             this.Location = cf.Location;
             this.Size = cf.Size;
             Visible = true;
+            cf.Dispose();
 
             if (dr != DialogResult.OK)
             {
