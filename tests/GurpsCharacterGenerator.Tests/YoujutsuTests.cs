@@ -131,6 +131,7 @@ namespace GurpsCharacterGenerator.Tests
 		{
 			Form1 form = ProgramRun.OpenNew();
 			DataRow toushi = Entry(form, "透視", "透視", 1, 1);
+			Assert.True(SelectInList(form, 3, "千里眼").Enabled);
 			Entry(form, "千里眼", "千里眼", 1, 1);
 			Entry(form, "化ける", "化ける", 1, 1);
 			ProgramRun.Get<TabControl>(form, "tabControl1").SelectedTab = ProgramRun.Get<TabPage>(form, "tpYoujutsu");
@@ -157,7 +158,9 @@ namespace GurpsCharacterGenerator.Tests
 		{
 			Form1 form = ProgramRun.OpenNew();
 			form.character.GetMasterRow1("妖術", "千里眼")["前提妖術"] = "透視1";	// 前提妖術 の「名前＋レベル」
+			ProgramRun.Get<DataTable>(form.select_youjutsu_form, "dtSelectYoujutsu").Select("妖術名='千里眼'")[0]["前提妖術"] = "透視1";	// 妖術追加の一覧も
 			DataRow toushi = Entry(form, "透視", "透視", 1, 1);
+			Assert.True(SelectInList(form, 3, "千里眼").Enabled);
 			Entry(form, "千里眼", "千里眼", 1, 1);
 			Assert.Equal(new[] { "千里眼" }, form.character.RemoveYoujutsu((int)toushi["SKILL_NUMBER"], form.character.GetStatusPattern(-1)));
 			Assert.Empty(form.character.GetYoujutsuTable().Rows);

@@ -153,7 +153,7 @@ namespace GurpsCharacterGenerator
             {
                 foreach (String name in pre.Split(new string[] { "、" }, StringSplitOptions.RemoveEmptyEntries))
                 {
-                    if (!hshHaveYoujutsu.ContainsKey(name))
+                    if (!hshHaveYoujutsu.ContainsKey(commonRegex.regex.replace(name, @"(\d+)$", "")))
                     {
                         row["OK"] = 0;
                         return;
