@@ -974,7 +974,7 @@ namespace GurpsCharacterGenerator
                 {
                     if (skill_number<0) 
                     {
-                        cmbUsedCP.SelectedIndex = 1;
+                        cmbUsedCP.SelectedIndex = Math.Min(1, cmbUsedCP.Items.Count - 1);
                     }
                     else{
                         cmbUsedCP.SelectedIndex = 0;
@@ -1270,6 +1270,7 @@ namespace GurpsCharacterGenerator
                 {
                     lstNonLearnSkillBase.Select();
                     MessageBox.Show("基準となる技能が選ばれていません");
+                    is_start = false;
                     return;
                 }
                 specialty = ((DataRowView)lstNonLearnSkillBase.SelectedItem)["技能なし値"] + "";

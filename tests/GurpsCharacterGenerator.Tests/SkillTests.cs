@@ -144,6 +144,37 @@ namespace GurpsCharacterGenerator.Tests
 		}
 
 		[Fact]
+		public void ARefusedBaseSkillAndTheFixedDifficultyLeaveTheFormWorking()
+		{
+			Form1 form = ProgramRun.OpenNew("youma");
+			// a master skill whose base is picked from its 技能なし値 list (empty 基準能力値); none of them is held
+			DataTable master = form.character.GetTabDatabase("技能").Table;
+			DataRow row = master.NewRow();
+			row.ItemArray = master.Select("技能名='キック'")[0].ItemArray;
+			row["技能名"] = "投げ";
+			row["基準能力値"] = "";
+			row["技能なし値"] = "空手-2、格闘-2";
+			master.Rows.Add(row);
+			form.skill_form = new SkillForm(form);
+			SkillForm sf = Skills(form);
+			Select(sf, "≪技能一覧≫", "投げ");
+			string message = null;
+			ProgramRun.InDialog<Form>(() => Take(sf, 1), box => message = ProgramRun.Get<string>(box, "msgbox_text"));
+			Assert.Equal("基準となる技能が選ばれていません", message);
+			// the next click on the list still fills the input box
+			Select(sf, "≪技能一覧≫", "応急手当");
+			Assert.Equal("応急手当", ProgramRun.Get<TextBox>(sf, "txtSkillName").Text);
+
+			// a new user-defined skill switched to 固定: its cp table is the one 0cp row
+			Select(sf, "ユーザー定義", "ユーザー定義");
+			ProgramRun.Get<TextBox>(sf, "txtSkillName").Text = "折り紙";
+			ProgramRun.Get<RadioButton>(sf, "rdoUserDefine2").Checked = true;
+			ProgramRun.Get<ComboBox>(sf, "cmbSkillDifficultyDetail").SelectedItem = "固定";
+			Assert.Equal(0, ProgramRun.Get<ComboBox>(sf, "cmbUsedCP").SelectedIndex);
+			form.Close();
+		}
+
+		[Fact]
 		public void RemovingASkillRemovesTheSkillsThatRestOnIt()
 		{
 			Form1 form = ProgramRun.OpenNew("youma");
