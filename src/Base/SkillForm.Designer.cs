@@ -472,6 +472,7 @@ namespace GurpsCharacterGenerator
             this.txtSkillName.Name = "txtSkillName";
             this.txtSkillName.Size = new System.Drawing.Size(169, 19);
             this.txtSkillName.TabIndex = 1;
+            this.txtSkillName.TextChanged += new System.EventHandler(this.txtSpecialty_TextChanged);
             // 
             // lblUserDefineCP
             // 

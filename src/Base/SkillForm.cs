@@ -625,6 +625,10 @@ namespace GurpsCharacterGenerator
                 {
                     cmbBaseStatus.Items.RemoveAt(4);
                 }
+                while (user_define == 0 && cmbBaseSkill.Items.Count > 4)
+                {
+                    cmbBaseSkill.Items.RemoveAt(4);
+                }
                 // データに基準技能が入っていたら、リストに挿入して選択状態を更新
                 if (GurpsStatus.StatusString2StatusType(base_skill) == GurpsStatus.STATUS_TYPE.UNKNOWN)
                 {
@@ -1182,7 +1186,7 @@ namespace GurpsCharacterGenerator
             else
                 btnEntrySkill.Text = "取得";
 
-            btnEntrySkill.Enabled = cmbUsedCP.SelectedIndex > 0 || lstNonLearnSkillBase.SelectedIndex >= 0;
+            btnEntrySkill.Enabled = (txtSkillName.Text + "") != "" && (cmbUsedCP.SelectedIndex > 0 || lstNonLearnSkillBase.SelectedIndex >= 0);
 
             lblCaution.Text = "";
 
