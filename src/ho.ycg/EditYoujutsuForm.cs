@@ -415,6 +415,7 @@ namespace GurpsCharacterGenerator {
 				UpdateCustomizeGrid();
 				CalcTotalCP();
 			}
+			form.Dispose();
 
 		}
 		/// <summary>　

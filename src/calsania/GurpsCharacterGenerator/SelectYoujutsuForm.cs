@@ -310,6 +310,7 @@ namespace GurpsCharacterGenerator
                 {
                     CheckYoujutsuChainAll();
                 }
+                newForm.Dispose();
 
             }
         }
