@@ -652,6 +652,7 @@ namespace GurpsCharacterGenerator
 				// 2016/02/13 全削除時、リセット操作が必要となるので以下事
 				if (add_feature.ShowDialog() == DialogResult.OK)
 				{CheckFeatureBuckingAll();}
+				add_feature.Dispose();
 			}
 		}
 

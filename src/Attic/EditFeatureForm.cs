@@ -853,6 +853,7 @@ namespace GurpsCharacterGenerator
                 this.UpdateCustomizeGrid();
                 this.CalcTotalCP();
             }
+            frm.Dispose();
         }
 
         private void UpdateCustomizeGrid()
