@@ -358,6 +358,11 @@ namespace GurpsCharacterGenerator.Tests
 			DataRow chii_row = Feature(form, "地位レベル");
 			Assert.Equal("0", chii_row["レベル"] + "");
 			Assert.Equal("0", chii_row["cp"] + "");
+
+			// a character with no 身元 row still gets its tab refreshed
+			DataRow mimoto = Feature(form, "身元");
+			form.character.RemoveFeature("" + mimoto["特徴ジャンル"], (int)mimoto["FEATURE_NUMBER"]);
+			ProgramRun.Call(form, "UpdateHumanFace");
 			form.Close();
 		}
 	}
