@@ -77,6 +77,19 @@ namespace GurpsCharacterGenerator.Tests
 			Get<Button>(form, "btnRemoveFeature").PerformClick();
 			Assert.Null(Feature(form, "強い意志"));
 			Assert.Equal("0", ProgramRun.TotalCp(form, 1));
+
+			// switching to a kind with fewer levels keeps a level of the new list (敵's kinds given level ranges here)
+			DataRow[] kinds = form.character.GetTabDatabase("特徴レベル").SearchKey1Array("敵");
+			kinds[0]["レベル単位"] = kinds[1]["レベル単位"] = "人";
+			kinds[0]["最高レベル"] = 5;
+			kinds[1]["最高レベル"] = 2;
+			EditFeatureForm f = new EditFeatureForm(form);
+			f.Setup("敵");
+			f.Show();
+			Get<ListBox>(f, "lstFeatureLevel").SelectedIndex = 5;
+			Get<ListBox>(f, "lstFrequency1").SelectedIndex = 1;
+			Assert.Equal(2, Get<ListBox>(f, "lstFeatureLevel").SelectedIndex);
+			f.Close();
 			form.Close();
 		}
 
