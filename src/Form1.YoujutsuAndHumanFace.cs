@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
 using System.Web;
-using CsharpUtil;
 
 
 

@@ -1390,7 +1390,7 @@ namespace GurpsCharacterGenerator {
 			return false;
 		}
 		// スキルレベル確認
-		internal virtual int GetSkillLevel(DataRow row_skill, GurpsStatus status, DataRow row_master = null, int max_status = 32767) {
+		internal virtual int GetSkillLevel(DataRow row_skill, GurpsStatus status, DataRow row_master = null, int max_status = short.MaxValue) {
 			if (row_skill == null) { return 0; }
 			if ((double)row_skill["cp"] == 0) {
 				//非取得技能
@@ -1421,7 +1421,7 @@ namespace GurpsCharacterGenerator {
 			skill_level = skill_level * nlsd.base_status_x / nlsd.base_status_per + level;
 			return skill_level;
 		}
-		internal virtual int GetSkillLevel(string skill_name, GurpsStatus status, int max_status = 32767) {
+		internal virtual int GetSkillLevel(string skill_name, GurpsStatus status, int max_status = short.MaxValue) {
 			GurpsStatus.STATUS_TYPE kts = GurpsStatus.StatusString2StatusType(skill_name);
 			int value = 0;
 			if (kts != GurpsStatus.STATUS_TYPE.UNKNOWN) {

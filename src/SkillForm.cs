@@ -1,4 +1,3 @@
-using CsharpUtil;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -1108,7 +1107,7 @@ namespace GurpsCharacterGenerator
                 for (int i = 0; i < parent_form.character.GetStatusPatternCount(); i++)
                 {
                     GurpsStatus_Youma status = (GurpsStatus_Youma)parent_form.character.GetStatusPattern(i);
-                    int level = parent_form.character.GetSkillLevel(nonLearn.base_name, status, VALUE.INT16_MAX)
+                    int level = parent_form.character.GetSkillLevel(nonLearn.base_name, status, short.MaxValue)
                         * nonLearn.base_status_x / nonLearn.base_status_per
                         + GetNowLevel4BaseStatus()
                         + nonLearn.plus;
