@@ -220,9 +220,9 @@ namespace GurpsCharacterGenerator
 
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b3 = dispConditionV.Length > 0 ?
+							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)bigsizeFeatureRow["FEATURE_NUMBER"], i, "") : true;
-							emptyBattleDataRow["チェック" + i] = b3;
+							emptyBattleDataRow["チェック" + i] = check;
 							emptyBattleDataRow["値" + i] = label;
 							switch (bigsizeFeatureRow["特徴名"].ToString())
 							{
@@ -235,7 +235,7 @@ namespace GurpsCharacterGenerator
 									emptyBattleDataRow["ボーナス" + i] = -(int)bigsizeFeatureRow["レベル"];
 									break;
 							}
-							if (b3)
+							if (check)
 							{
 								tempHybrideValueV[i] += (double)(emptyBattleDataRow["ボーナス" + i]);
 							}
@@ -253,8 +253,7 @@ namespace GurpsCharacterGenerator
 					basicFatigueRow["タイトル"] = "基本疲労点";
 					for (int i = 0; i < count_status_type; i++)
 					{
-						bool b3 = true;
-						basicFatigueRow["チェック" + i] = b3;
+						basicFatigueRow["チェック" + i] = true;
 						double v1 = this.ary_battle_data_status_pattern[i].FatiguePoint;
 						value_FL[i] += v1;
 						basicFatigueRow["ボーナス" + i] = v1;
@@ -278,10 +277,10 @@ namespace GurpsCharacterGenerator
 						emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b4 = dispConditionV.Length > 0 ?
+							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							emptyBattleDataRow["チェック" + i] = b4;
-							if (b4) value_FL[i] += tempbonus2;
+							emptyBattleDataRow["チェック" + i] = check;
+							if (check) value_FL[i] += tempbonus2;
 							String k3 = "";
 							if (tempbonus2 != 0) k3 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
 							emptyBattleDataRow["値" + i] = k3;
@@ -300,8 +299,7 @@ namespace GurpsCharacterGenerator
 					basicHPRow["タイトル"] = "生命力";
 					for (int i = 0; i < count_status_type; i++)
 					{
-						bool b3 = true;
-						basicHPRow["チェック" + i] = b3;
+						basicHPRow["チェック" + i] = true;
 						double v1 = this.ary_battle_data_status_pattern[i].HT;
 						value_HP[i] += v1;
 						basicHPRow["ボーナス" + i] = v1;
@@ -325,10 +323,10 @@ namespace GurpsCharacterGenerator
 						emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b4 = dispConditionV.Length > 0 ?
+							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							emptyBattleDataRow["チェック" + i] = b4;
-							if (b4) value_HP[i] += tempbonus2;
+							emptyBattleDataRow["チェック" + i] = check;
+							if (check) value_HP[i] += tempbonus2;
 							String k4 = "";
 							if (tempbonus2 != 0) k4 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
 							emptyBattleDataRow["値" + i] = k4;
@@ -425,10 +423,10 @@ namespace GurpsCharacterGenerator
 									emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
 									for (int i = 0; i < count_status_type; i++)
 									{
-										bool b4 = dispConditionV.Length > 0 ?
+										bool check = dispConditionV.Length > 0 ?
 											this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-										emptyBattleDataRow["チェック" + i] = b4;
-										if (b4) hybriddrValue2[i] += tempbonus2;
+										emptyBattleDataRow["チェック" + i] = check;
+										if (check) hybriddrValue2[i] += tempbonus2;
 										String k2 = "";
 										if (tempbonus2 != 0) k2 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
 										emptyBattleDataRow["値" + i] = k2;
@@ -467,8 +465,7 @@ namespace GurpsCharacterGenerator
 					basicSpeedRow["タイトル"] = "基本移動力";
 					for (int i = 0; i < count_status_type; i++)
 					{
-						bool b3 = true;
-						basicSpeedRow["チェック" + i] = b3;
+						basicSpeedRow["チェック" + i] = true;
 						double v1 = this.ary_battle_data_status_pattern[i].MovementBase;
 						value_MOVE[i] += v1 + value_MOVE_SHOMETU[i];
 						basicSpeedRow["ボーナス" + i] = value_MOVE[i];
@@ -513,13 +510,13 @@ namespace GurpsCharacterGenerator
 						U["補足"] = U["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b3 = dispConditionV.Length > 0 ?
+							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							U["チェック" + i] = b3;
+							U["チェック" + i] = check;
 							String k2 = "";
 							if (tempbonus2 != 0) k2 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
 							if (speedBillei != 1) k2 += " x" + speedBillei;
-							if (b3)
+							if (check)
 							{
 								value_MOVE[i] += tempbonus2;
 								value_MOVE_billei[i] *= speedBillei;
@@ -558,8 +555,7 @@ namespace GurpsCharacterGenerator
 						tempTacBonusanaBattleDataRow["タイトル"] = tacBonusRow["技能名"].ToString();
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b3 = true;
-							tempTacBonusanaBattleDataRow["チェック" + i] = b3;
+							tempTacBonusanaBattleDataRow["チェック" + i] = true;
 							int bonus2 = this.character.GetSkillLevel(tacBonusRow, this.ary_battle_data_status_pattern[i], null, short.MaxValue);
 							int bonus = (bonus2 >= 20) ? 2 : 1;
 							tempTacBonusanaBattleDataRow["ボーナス" + i] = bonus;
@@ -589,12 +585,12 @@ namespace GurpsCharacterGenerator
 						tempbattledataRow["補足"] = tempbattledataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b3 = dispConditionV.Length > 0 ? this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							tempbattledataRow["チェック" + i] = b3;
+							bool check = dispConditionV.Length > 0 ? this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
+							tempbattledataRow["チェック" + i] = check;
 							tempbattledataRow["ボーナス" + i] = 2;
 							tempbattledataRow["値" + i] = "±2";
-							if (b3) value_INITIATIVE[i] += -2;
-							if (b3) value_MAX_INITIATIVE[i] += 2;
+							if (check) value_INITIATIVE[i] += -2;
+							if (check) value_MAX_INITIATIVE[i] += 2;
 						}
 						this.dtBattleData.Rows.Add(tempbattledataRow);
 					}
@@ -612,8 +608,7 @@ namespace GurpsCharacterGenerator
 					basicSwingRow["タイトル"] = "基本致傷力";
 					for (int i = 0; i < count_status_type; i++)
 					{
-						bool b3 = true;
-						basicSwingRow["チェック" + i] = b3;
+						basicSwingRow["チェック" + i] = true;
 						basicSwingRow["ボーナス" + i] = 0;
 						basicSwingRow["VIEW_GENRE"] = 2;
 						basicSwingRow["値" + i] = "突き：" + this.ary_battle_data_status_pattern[i].GetThrustString(0) + "\r\n振り：" + this.ary_battle_data_status_pattern[i].GetSwingString(0);
@@ -692,10 +687,10 @@ namespace GurpsCharacterGenerator
 							tempbattledataRow["倍率"] = (int)targetSuderoBonusRow["通過後ダメージ"];
 							for (int i = 0; i < count_status_type; i++)
 							{
-								bool b3 = dispConditionV.Length > 0 ?
+								bool check = dispConditionV.Length > 0 ?
 									this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 								int tempbonus2 = (int)targetSuderoBonusRow["追加ダメージ"] + ((int)featureRow["レベル"] * (int)targetSuderoBonusRow["ダイス修正／Ｌ"]);
-								tempbattledataRow["チェック" + i] = b3;
+								tempbattledataRow["チェック" + i] = check;
 								tempbattledataRow["ボーナス" + i] = (int)tempbonus2;
 								if (tempbonus2 != 0)
 								{
@@ -845,7 +840,7 @@ namespace GurpsCharacterGenerator
 							string m9 = GurpsCharacter.CreateDamageString(baseDice, baseDato1) + " (" + tyudanZenkaiTyouhatuOrKakugeJyoushyo + ")";
 							for (int i = 0; i < count_status_type; i++)
 							{
-								bool b3 = this.character.GetCanUseBattleData("妖術", (int)targetRow["SKILL_NUMBER"], i, "");
+								bool check = this.character.GetCanUseBattleData("妖術", (int)targetRow["SKILL_NUMBER"], i, "");
 								int skill2 = (int)targetRow["lv4BaseStatus"];
 								if (myoujutuRow["精度基準"].ToString() == "肉体")
 								{
@@ -855,7 +850,7 @@ namespace GurpsCharacterGenerator
 								{
 									skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 								}
-								emptyRow["チェック" + i] = b3;
+								emptyRow["チェック" + i] = check;
 								emptyRow["値" + i] = m9 + " <" + skill2 + ">" + ultraCustomize.Replace("<SKILL>", " <" + skill2 + ">");
 							}
 							this.dtBattleData.Rows.Add(emptyRow);
@@ -882,10 +877,10 @@ namespace GurpsCharacterGenerator
 						tempbattledataRow["補足"] = tempbattledataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b4 = dispConditionV.Length > 0 ?
+							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							tempbattledataRow["チェック" + i] = b4;
-							if (b4) reflexBonus[i] = (int)Math.Max(reflexBonus[i], v0);
+							tempbattledataRow["チェック" + i] = check;
+							if (check) reflexBonus[i] = (int)Math.Max(reflexBonus[i], v0);
 							tempbattledataRow["値" + i] = "+" + v0;
 							tempbattledataRow["ボーナス" + i] = v0;
 						}
@@ -904,8 +899,7 @@ namespace GurpsCharacterGenerator
 						yokeRow["VIEW_GENRE"] = 3;
 						for (int i = 0; i < count_status_type; i++)
 						{
-							bool b3 = this.character.GetCanUseBattleData("よけ", 1, i, "");
-							yokeRow["チェック" + i] = b3;
+							yokeRow["チェック" + i] = this.character.GetCanUseBattleData("よけ", 1, i, "");
 							double p3 = value_MOVE_OYOGU[i] * value_MOVE_billei_OYOGU[i];
 							yokeRow["ボーナス" + i] = p3;
 						}
@@ -931,10 +925,10 @@ namespace GurpsCharacterGenerator
 										DataRow dataRow = this.character.GetMasterRow1("技能", commonRegex.regex.replace(row["技能名"].ToString(), "／.+", ""));
 										for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
 										{
-											bool b4 = this.character.GetCanUseBattleData(g + "/技能", (int)row["SKILL_NUMBER"], i, "");
+											bool check = this.character.GetCanUseBattleData(g + "/技能", (int)row["SKILL_NUMBER"], i, "");
 											int P = this.character.GetSkillLevel(row, this.ary_battle_data_status_pattern[i], dataRow, 20);
 											P = (P * (int)attackRow["能動防御*"]) / (int)attackRow["能動防御/"];
-											emptyRow["チェック" + i] = b4;
+											emptyRow["チェック" + i] = check;
 											emptyRow["ボーナス" + i] = P;
 										}
 										this.dtBattleData.Rows.Add(emptyRow);
@@ -960,7 +954,7 @@ namespace GurpsCharacterGenerator
 								DataRow myoujutuRow = this.character.GetMasterRow1("妖術", targetRow["妖術名"].ToString());
 								for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
 								{
-									bool b4 = this.character.GetCanUseBattleData(g + "/妖術", (int)targetRow["SKILL_NUMBER"], i, "");
+									bool check = this.character.GetCanUseBattleData(g + "/妖術", (int)targetRow["SKILL_NUMBER"], i, "");
 									int skill2 = (int)targetRow["lv4BaseStatus"];
 									if (myoujutuRow["精度基準"].ToString() == "肉体")
 									{
@@ -970,7 +964,7 @@ namespace GurpsCharacterGenerator
 									{
 										skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 									}
-									emptyRow["チェック" + i] = b4;
+									emptyRow["チェック" + i] = check;
 									int dataMove = skill2 * yokeBairitu1 / yokeBairitu2;
 									emptyRow["ボーナス" + i] = dataMove;
 								}
