@@ -184,8 +184,8 @@ namespace GurpsCharacterGenerator
 
 				//巨大縮小
 				g = "巨大縮小";
-				double[] tempHybrideValueV = new double[count_status_type];
-				for (int i = 0; i < count_status_type; i++) tempHybrideValueV[i] = 0;
+				double[] value_BIGSIZE = new double[count_status_type];
+				for (int i = 0; i < count_status_type; i++) value_BIGSIZE[i] = 0;
 				DataRow[] bigsizeFR = this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g);
 				if (bigsizeFR.Length > 0 || !(character.GetStatusPattern(-1).CheckBigsizeLevel(0)))
 				{
@@ -237,12 +237,12 @@ namespace GurpsCharacterGenerator
 							}
 							if (check)
 							{
-								tempHybrideValueV[i] += (double)(emptyBattleDataRow["ボーナス" + i]);
+								value_BIGSIZE[i] += (double)(emptyBattleDataRow["ボーナス" + i]);
 							}
 						}
 						this.dtBattleData.Rows.Add(emptyBattleDataRow);
 					}
-					this.AddBattleDataSumRow(g, tempHybrideValueV, count_status_type, null);
+					this.AddBattleDataSumRow(g, value_BIGSIZE, count_status_type, null);
 				}
 
 				//疲労点
@@ -254,10 +254,10 @@ namespace GurpsCharacterGenerator
 					for (int i = 0; i < count_status_type; i++)
 					{
 						basicFatigueRow["チェック" + i] = true;
-						double v1 = this.ary_battle_data_status_pattern[i].FatiguePoint;
-						value_FL[i] += v1;
-						basicFatigueRow["ボーナス" + i] = v1;
-						basicFatigueRow["値" + i] = v1.ToString();
+						double baseValue = this.ary_battle_data_status_pattern[i].FatiguePoint;
+						value_FL[i] += baseValue;
+						basicFatigueRow["ボーナス" + i] = baseValue;
+						basicFatigueRow["値" + i] = baseValue.ToString();
 					}
 					this.dtBattleData.Rows.Add(basicFatigueRow);
 					foreach (DataRow featureRow in this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g))
@@ -267,7 +267,7 @@ namespace GurpsCharacterGenerator
 						emptyBattleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
 						emptyBattleDataRow["分類"] = g;
 						emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString();
-						int tempbonus2 = (int)featureRow["レベル"];
+						int bonus = (int)featureRow["レベル"];
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
 						{
@@ -280,11 +280,11 @@ namespace GurpsCharacterGenerator
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 							emptyBattleDataRow["チェック" + i] = check;
-							if (check) value_FL[i] += tempbonus2;
-							String k3 = "";
-							if (tempbonus2 != 0) k3 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
-							emptyBattleDataRow["値" + i] = k3;
-							emptyBattleDataRow["ボーナス" + i] = tempbonus2;
+							if (check) value_FL[i] += bonus;
+							String valueText = "";
+							if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
+							emptyBattleDataRow["値" + i] = valueText;
+							emptyBattleDataRow["ボーナス" + i] = bonus;
 						}
 						this.dtBattleData.Rows.Add(emptyBattleDataRow);
 					}
@@ -300,10 +300,10 @@ namespace GurpsCharacterGenerator
 					for (int i = 0; i < count_status_type; i++)
 					{
 						basicHPRow["チェック" + i] = true;
-						double v1 = this.ary_battle_data_status_pattern[i].HT;
-						value_HP[i] += v1;
-						basicHPRow["ボーナス" + i] = v1;
-						basicHPRow["値" + i] = v1.ToString();
+						double baseValue = this.ary_battle_data_status_pattern[i].HT;
+						value_HP[i] += baseValue;
+						basicHPRow["ボーナス" + i] = baseValue;
+						basicHPRow["値" + i] = baseValue.ToString();
 					}
 					this.dtBattleData.Rows.Add(basicHPRow);
 					foreach (DataRow featureRow in this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g))
@@ -313,7 +313,7 @@ namespace GurpsCharacterGenerator
 						emptyBattleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
 						emptyBattleDataRow["分類"] = g;
 						emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString();
-						int tempbonus2 = featureRow["特徴名"].ToString() == "削減ＨＰ" ? -(int)featureRow["レベル"] : (int)featureRow["レベル"];
+						int bonus = featureRow["特徴名"].ToString() == "削減ＨＰ" ? -(int)featureRow["レベル"] : (int)featureRow["レベル"];
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
 						{
@@ -326,11 +326,11 @@ namespace GurpsCharacterGenerator
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 							emptyBattleDataRow["チェック" + i] = check;
-							if (check) value_HP[i] += tempbonus2;
-							String k4 = "";
-							if (tempbonus2 != 0) k4 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
-							emptyBattleDataRow["値" + i] = k4;
-							emptyBattleDataRow["ボーナス" + i] = tempbonus2;
+							if (check) value_HP[i] += bonus;
+							String valueText = "";
+							if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
+							emptyBattleDataRow["値" + i] = valueText;
+							emptyBattleDataRow["ボーナス" + i] = bonus;
 						}
 						this.dtBattleData.Rows.Add(emptyBattleDataRow);
 					}
@@ -396,9 +396,9 @@ namespace GurpsCharacterGenerator
 									emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString() + "(" + g + (aibetubetu != "" ? "／" + aibetubetu : "") + ")";
 								else
 									emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString() + (aibetubetu != "" ? "／" + aibetubetu : "");
-								int tempbonus2 = (int)BpRow[g + "+"];
-								if ((int)BpRow[g + "/"] > 0) tempbonus2 += ((int)featureRow["レベル"] * (int)BpRow[g + "*"]) / (int)BpRow[g + "/"];
-								if (tempbonus2 != 0)
+								int bonus = (int)BpRow[g + "+"];
+								if ((int)BpRow[g + "/"] > 0) bonus += ((int)featureRow["レベル"] * (int)BpRow[g + "*"]) / (int)BpRow[g + "/"];
+								if (bonus != 0)
 								{
 									string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 									if (dispConditionV.Length == 0)
@@ -426,11 +426,11 @@ namespace GurpsCharacterGenerator
 										bool check = dispConditionV.Length > 0 ?
 											this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 										emptyBattleDataRow["チェック" + i] = check;
-										if (check) hybriddrValue2[i] += tempbonus2;
-										String k2 = "";
-										if (tempbonus2 != 0) k2 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
-										emptyBattleDataRow["値" + i] = k2;
-										emptyBattleDataRow["ボーナス" + i] = tempbonus2;
+										if (check) hybriddrValue2[i] += bonus;
+										String valueText = "";
+										if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
+										emptyBattleDataRow["値" + i] = valueText;
+										emptyBattleDataRow["ボーナス" + i] = bonus;
 									}
 									isTrue_DataRow = true;
 									this.dtBattleData.Rows.Add(emptyBattleDataRow);
@@ -443,13 +443,13 @@ namespace GurpsCharacterGenerator
 							if (DrOrPb == "防護点") statusPatternLength = -1;
 							this.AddBattleDataSumRow(g, hybridDrValue, statusPatternLength, null);
 							hshULTRADRGenreArray4View.Remove("");
-							foreach (string spokenSpecialEfect in hshULTRADRGenreArray4View.Keys)
+							foreach (string limitTarget in hshULTRADRGenreArray4View.Keys)
 							{
-								if (spokenSpecialEfect == "○○の体") continue;
+								if (limitTarget == "○○の体") continue;
 								double[] hybriddrValueV3 = new double[count_status_type];
 								for (int i = 0; i < count_status_type; i++)
 									hybriddrValueV3[i] = 0;
-								this.AddBattleDataSumRow(g + "／" + spokenSpecialEfect, hybriddrValueV3, statusPatternLength, null);
+								this.AddBattleDataSumRow(g + "／" + limitTarget, hybriddrValueV3, statusPatternLength, null);
 							}
 							if (DrOrPb == "防護点")
 								this.UpdateBattleData4GuardPoint();
@@ -466,10 +466,10 @@ namespace GurpsCharacterGenerator
 					for (int i = 0; i < count_status_type; i++)
 					{
 						basicSpeedRow["チェック" + i] = true;
-						double v1 = this.ary_battle_data_status_pattern[i].MovementBase;
-						value_MOVE[i] += v1 + value_MOVE_SHOMETU[i];
+						double baseValue = this.ary_battle_data_status_pattern[i].MovementBase;
+						value_MOVE[i] += baseValue + value_MOVE_SHOMETU[i];
 						basicSpeedRow["ボーナス" + i] = value_MOVE[i];
-						basicSpeedRow["値" + i] = v1 + "\r\n+" + value_MOVE_SHOMETU[i];
+						basicSpeedRow["値" + i] = baseValue + "\r\n+" + value_MOVE_SHOMETU[i];
 						value_MOVE_OYOGU[i] = value_MOVE[i];
 					}
 					this.dtBattleData.Rows.Add(basicSpeedRow);
@@ -484,7 +484,7 @@ namespace GurpsCharacterGenerator
 							U["タイトル"] = featureRow["個別名"].ToString() + "(" + g + ")";
 						else
 							U["タイトル"] = featureRow["個別名"].ToString();
-						double tempbonus2 = (int)R["移動力+"] + (double)R["移動力+レベル倍率"] * (int)featureRow["レベル"];
+						double bonus = (int)R["移動力+"] + (double)R["移動力+レベル倍率"] * (int)featureRow["レベル"];
 						double speedBillei = ((double)(int)R[g + "*"] / (int)R[g + "/"]) * Math.Pow((double)R[g + "**レベル倍率"], (int)featureRow["レベル"]);
 						U["倍率"] = speedBillei;
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
@@ -513,21 +513,21 @@ namespace GurpsCharacterGenerator
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 							U["チェック" + i] = check;
-							String k2 = "";
-							if (tempbonus2 != 0) k2 += " " + (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
-							if (speedBillei != 1) k2 += " x" + speedBillei;
+							String valueText = "";
+							if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
+							if (speedBillei != 1) valueText += " x" + speedBillei;
 							if (check)
 							{
-								value_MOVE[i] += tempbonus2;
+								value_MOVE[i] += bonus;
 								value_MOVE_billei[i] *= speedBillei;
 								if ((int)R["よけ"] != 0)
 								{
-									value_MOVE_OYOGU[i] += tempbonus2;
+									value_MOVE_OYOGU[i] += bonus;
 									value_MOVE_billei_OYOGU[i] *= speedBillei;
 								}
 							}
-							U["値" + i] = k2;
-							U["ボーナス" + i] = tempbonus2;
+							U["値" + i] = valueText;
+							U["ボーナス" + i] = bonus;
 						}
 						this.dtBattleData.Rows.Add(U);
 					}
@@ -556,8 +556,8 @@ namespace GurpsCharacterGenerator
 						for (int i = 0; i < count_status_type; i++)
 						{
 							tempTacBonusanaBattleDataRow["チェック" + i] = true;
-							int bonus2 = this.character.GetSkillLevel(tacBonusRow, this.ary_battle_data_status_pattern[i], null, short.MaxValue);
-							int bonus = (bonus2 >= 20) ? 2 : 1;
+							int tacticsLevel = this.character.GetSkillLevel(tacBonusRow, this.ary_battle_data_status_pattern[i], null, short.MaxValue);
+							int bonus = (tacticsLevel >= 20) ? 2 : 1;
 							tempTacBonusanaBattleDataRow["ボーナス" + i] = bonus;
 							tempTacBonusanaBattleDataRow["値" + i] = "+" + bonus;
 							value_INITIATIVE[i] += bonus;
@@ -689,17 +689,17 @@ namespace GurpsCharacterGenerator
 							{
 								bool check = dispConditionV.Length > 0 ?
 									this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-								int tempbonus2 = (int)targetSuderoBonusRow["追加ダメージ"] + ((int)featureRow["レベル"] * (int)targetSuderoBonusRow["ダイス修正／Ｌ"]);
+								int bonus = (int)targetSuderoBonusRow["追加ダメージ"] + ((int)featureRow["レベル"] * (int)targetSuderoBonusRow["ダイス修正／Ｌ"]);
 								tempbattledataRow["チェック" + i] = check;
-								tempbattledataRow["ボーナス" + i] = (int)tempbonus2;
-								if (tempbonus2 != 0)
+								tempbattledataRow["ボーナス" + i] = bonus;
+								if (bonus != 0)
 								{
-									tempbattledataRow["値" + i] = (tempbonus2 >= 0 ? "+" + tempbonus2 : "" + tempbonus2);
+									tempbattledataRow["値" + i] = (bonus >= 0 ? "+" + bonus : "" + bonus);
 								}
 								else
 								{
-									int d4 = (int)targetSuderoBonusRow["通過後ダメージ"];
-									tempbattledataRow["値" + i] = "(" + (d4 >= 0 ? "+" + d4 : "" + d4) + ")";
+									int afterDamage = (int)targetSuderoBonusRow["通過後ダメージ"];
+									tempbattledataRow["値" + i] = "(" + (afterDamage >= 0 ? "+" + afterDamage : "" + afterDamage) + ")";
 								}
 							}
 							this.dtBattleData.Rows.Add(tempbattledataRow);
@@ -834,10 +834,10 @@ namespace GurpsCharacterGenerator
 								}
 							}
 
-							string tyudanZenkaiTyouhatuOrKakugeJyoushyo = dmgRow["攻撃型"].ToString() + "?";
-							tyudanZenkaiTyouhatuOrKakugeJyoushyo = tyudanZenkaiTyouhatuOrKakugeJyoushyo.Substring(0, 1);
+							string attackType = dmgRow["攻撃型"].ToString() + "?";
+							attackType = attackType.Substring(0, 1);
 
-							string m9 = GurpsCharacter.CreateDamageString(baseDice, baseDato1) + " (" + tyudanZenkaiTyouhatuOrKakugeJyoushyo + ")";
+							string damageString = GurpsCharacter.CreateDamageString(baseDice, baseDato1) + " (" + attackType + ")";
 							for (int i = 0; i < count_status_type; i++)
 							{
 								bool check = this.character.GetCanUseBattleData("妖術", (int)targetRow["SKILL_NUMBER"], i, "");
@@ -851,7 +851,7 @@ namespace GurpsCharacterGenerator
 									skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 								}
 								emptyRow["チェック" + i] = check;
-								emptyRow["値" + i] = m9 + " <" + skill2 + ">" + ultraCustomize.Replace("<SKILL>", " <" + skill2 + ">");
+								emptyRow["値" + i] = damageString + " <" + skill2 + ">" + ultraCustomize.Replace("<SKILL>", " <" + skill2 + ">");
 							}
 							this.dtBattleData.Rows.Add(emptyRow);
 						}
@@ -866,7 +866,7 @@ namespace GurpsCharacterGenerator
 						tempbattledataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
 						tempbattledataRow["分類"] = g;
 						tempbattledataRow["タイトル"] = featureRow["個別名"].ToString();
-						double v0 = (featureRow["特徴名"].ToString() == "超反射神経") ? 2 : 1;
+						double bonus = (featureRow["特徴名"].ToString() == "超反射神経") ? 2 : 1;
 						tempbattledataRow["倍率"] = 1;
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
@@ -880,9 +880,9 @@ namespace GurpsCharacterGenerator
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
 							tempbattledataRow["チェック" + i] = check;
-							if (check) reflexBonus[i] = (int)Math.Max(reflexBonus[i], v0);
-							tempbattledataRow["値" + i] = "+" + v0;
-							tempbattledataRow["ボーナス" + i] = v0;
+							if (check) reflexBonus[i] = (int)Math.Max(reflexBonus[i], bonus);
+							tempbattledataRow["値" + i] = "+" + bonus;
+							tempbattledataRow["ボーナス" + i] = bonus;
 						}
 						this.dtBattleData.Rows.Add(tempbattledataRow);
 					}
@@ -926,10 +926,10 @@ namespace GurpsCharacterGenerator
 										for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
 										{
 											bool check = this.character.GetCanUseBattleData(g + "/技能", (int)row["SKILL_NUMBER"], i, "");
-											int P = this.character.GetSkillLevel(row, this.ary_battle_data_status_pattern[i], dataRow, 20);
-											P = (P * (int)attackRow["能動防御*"]) / (int)attackRow["能動防御/"];
+											int bonus = this.character.GetSkillLevel(row, this.ary_battle_data_status_pattern[i], dataRow, 20);
+											bonus = (bonus * (int)attackRow["能動防御*"]) / (int)attackRow["能動防御/"];
 											emptyRow["チェック" + i] = check;
-											emptyRow["ボーナス" + i] = P;
+											emptyRow["ボーナス" + i] = bonus;
 										}
 										this.dtBattleData.Rows.Add(emptyRow);
 									}
