@@ -192,18 +192,18 @@ namespace GurpsCharacterGenerator
 					g = "巨大縮小";
 					foreach (DataRow bigsizeFeatureRow in bigsizeFR)
 					{
-						DataRow emptyBattleDataRow = this.dtBattleData.NewRow();
-						emptyBattleDataRow["ジャンル"] = "特徴";
-						emptyBattleDataRow["NUMBER"] = bigsizeFeatureRow["FEATURE_NUMBER"];
-						emptyBattleDataRow["分類"] = g;
-						emptyBattleDataRow["タイトル"] = bigsizeFeatureRow["個別名"].ToString();
+						DataRow battleDataRow = this.dtBattleData.NewRow();
+						battleDataRow["ジャンル"] = "特徴";
+						battleDataRow["NUMBER"] = bigsizeFeatureRow["FEATURE_NUMBER"];
+						battleDataRow["分類"] = g;
+						battleDataRow["タイトル"] = bigsizeFeatureRow["個別名"].ToString();
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, bigsizeFeatureRow["特徴ジャンル"].ToString(), (int)bigsizeFeatureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
 						{
-							emptyBattleDataRow["NUMBER"] = -1;
+							battleDataRow["NUMBER"] = -1;
 						}
-						emptyBattleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
-						emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
+						battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
+						battleDataRow["補足"] = battleDataRow["固定補足"];
 
 						string label = "";
 						switch (bigsizeFeatureRow["特徴名"].ToString())
@@ -222,25 +222,25 @@ namespace GurpsCharacterGenerator
 						{
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)bigsizeFeatureRow["FEATURE_NUMBER"], i, "") : true;
-							emptyBattleDataRow["チェック" + i] = check;
-							emptyBattleDataRow["値" + i] = label;
+							battleDataRow["チェック" + i] = check;
+							battleDataRow["値" + i] = label;
 							switch (bigsizeFeatureRow["特徴名"].ToString())
 							{
 								case "巨大":
 								case "巨大化":
-									emptyBattleDataRow["ボーナス" + i] = (int)bigsizeFeatureRow["レベル"];
+									battleDataRow["ボーナス" + i] = (int)bigsizeFeatureRow["レベル"];
 									break;
 								case "縮小":  //レベル２は1/4倍になるので、こちらのほうが自然？
 								case "永久縮小":
-									emptyBattleDataRow["ボーナス" + i] = -(int)bigsizeFeatureRow["レベル"];
+									battleDataRow["ボーナス" + i] = -(int)bigsizeFeatureRow["レベル"];
 									break;
 							}
 							if (check)
 							{
-								value_BIGSIZE[i] += (double)(emptyBattleDataRow["ボーナス" + i]);
+								value_BIGSIZE[i] += (double)(battleDataRow["ボーナス" + i]);
 							}
 						}
-						this.dtBattleData.Rows.Add(emptyBattleDataRow);
+						this.dtBattleData.Rows.Add(battleDataRow);
 					}
 					this.AddBattleDataSumRow(g, value_BIGSIZE, count_status_type, null);
 				}
@@ -262,31 +262,31 @@ namespace GurpsCharacterGenerator
 					this.dtBattleData.Rows.Add(basicFatigueRow);
 					foreach (DataRow featureRow in this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g))
 					{
-						DataRow emptyBattleDataRow = this.dtBattleData.NewRow();
-						emptyBattleDataRow["ジャンル"] = "特徴";
-						emptyBattleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
-						emptyBattleDataRow["分類"] = g;
-						emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString();
+						DataRow battleDataRow = this.dtBattleData.NewRow();
+						battleDataRow["ジャンル"] = "特徴";
+						battleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
+						battleDataRow["分類"] = g;
+						battleDataRow["タイトル"] = featureRow["個別名"].ToString();
 						int bonus = (int)featureRow["レベル"];
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
 						{
-							emptyBattleDataRow["NUMBER"] = -1;
+							battleDataRow["NUMBER"] = -1;
 						}
-						emptyBattleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
-						emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
+						battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
+						battleDataRow["補足"] = battleDataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							emptyBattleDataRow["チェック" + i] = check;
+							battleDataRow["チェック" + i] = check;
 							if (check) value_FL[i] += bonus;
 							String valueText = "";
 							if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
-							emptyBattleDataRow["値" + i] = valueText;
-							emptyBattleDataRow["ボーナス" + i] = bonus;
+							battleDataRow["値" + i] = valueText;
+							battleDataRow["ボーナス" + i] = bonus;
 						}
-						this.dtBattleData.Rows.Add(emptyBattleDataRow);
+						this.dtBattleData.Rows.Add(battleDataRow);
 					}
 					this.AddBattleDataSumRow(g, value_FL, count_status_type, null);
 				}
@@ -308,31 +308,31 @@ namespace GurpsCharacterGenerator
 					this.dtBattleData.Rows.Add(basicHPRow);
 					foreach (DataRow featureRow in this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g))
 					{
-						DataRow emptyBattleDataRow = this.dtBattleData.NewRow();
-						emptyBattleDataRow["ジャンル"] = "特徴";
-						emptyBattleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
-						emptyBattleDataRow["分類"] = g;
-						emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString();
+						DataRow battleDataRow = this.dtBattleData.NewRow();
+						battleDataRow["ジャンル"] = "特徴";
+						battleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
+						battleDataRow["分類"] = g;
+						battleDataRow["タイトル"] = featureRow["個別名"].ToString();
 						int bonus = featureRow["特徴名"].ToString() == "削減ＨＰ" ? -(int)featureRow["レベル"] : (int)featureRow["レベル"];
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
 						{
-							emptyBattleDataRow["NUMBER"] = -1;
+							battleDataRow["NUMBER"] = -1;
 						}
-						emptyBattleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
-						emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
+						battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
+						battleDataRow["補足"] = battleDataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							emptyBattleDataRow["チェック" + i] = check;
+							battleDataRow["チェック" + i] = check;
 							if (check) value_HP[i] += bonus;
 							String valueText = "";
 							if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
-							emptyBattleDataRow["値" + i] = valueText;
-							emptyBattleDataRow["ボーナス" + i] = bonus;
+							battleDataRow["値" + i] = valueText;
+							battleDataRow["ボーナス" + i] = bonus;
 						}
-						this.dtBattleData.Rows.Add(emptyBattleDataRow);
+						this.dtBattleData.Rows.Add(battleDataRow);
 					}
 					this.AddBattleDataSumRow(g, value_HP, count_status_type, null);
 				}
@@ -354,9 +354,9 @@ namespace GurpsCharacterGenerator
 							string kobetsuHigaiName = g;
 							foreach (DataRow BpRow in this.character.GetMasterRowAll(g, featureRow["特徴名"].ToString()))
 							{
-								DataRow emptyBattleDataRow = this.dtBattleData.NewRow();
-								emptyBattleDataRow["ジャンル"] = "特徴";
-								emptyBattleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
+								DataRow battleDataRow = this.dtBattleData.NewRow();
+								battleDataRow["ジャンル"] = "特徴";
+								battleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
 								string aiari = commonRegex.regex.matchOnce(BpRow["補足"].ToString(), "(.+?)に対してのみ") ?? "";
 								string aibetubetu = aiari; 
 
@@ -391,11 +391,11 @@ namespace GurpsCharacterGenerator
 								if (!hshULTRADRGenreArray4View.Contains(aiari.Replace("○○の体／", "")))
 									hshULTRADRGenreArray4View[aiari.Replace("○○の体／", "")] = aiari;
 								double[] hybriddrValue2 = (double[])hshULTRADRGenreArray[aiari];
-								emptyBattleDataRow["分類"] = kobetsuHigaiName;
+								battleDataRow["分類"] = kobetsuHigaiName;
 								if (g != featureRow["個別名"].ToString())
-									emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString() + "(" + g + (aibetubetu != "" ? "／" + aibetubetu : "") + ")";
+									battleDataRow["タイトル"] = featureRow["個別名"].ToString() + "(" + g + (aibetubetu != "" ? "／" + aibetubetu : "") + ")";
 								else
-									emptyBattleDataRow["タイトル"] = featureRow["個別名"].ToString() + (aibetubetu != "" ? "／" + aibetubetu : "");
+									battleDataRow["タイトル"] = featureRow["個別名"].ToString() + (aibetubetu != "" ? "／" + aibetubetu : "");
 								int bonus = (int)BpRow[g + "+"];
 								if ((int)BpRow[g + "/"] > 0) bonus += ((int)featureRow["レベル"] * (int)BpRow[g + "*"]) / (int)BpRow[g + "/"];
 								if (bonus != 0)
@@ -403,37 +403,37 @@ namespace GurpsCharacterGenerator
 									string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 									if (dispConditionV.Length == 0)
 									{
-										emptyBattleDataRow["NUMBER"] = -1;
+										battleDataRow["NUMBER"] = -1;
 									}
 									if (BpRow["補足"].ToString() != "")
 									{
 										if (dispConditionV.Length > 0)
 										{
-											emptyBattleDataRow["固定補足"] = BpRow["補足"].ToString() + "\r\n" + string.Join("\r\n", dispConditionV);
+											battleDataRow["固定補足"] = BpRow["補足"].ToString() + "\r\n" + string.Join("\r\n", dispConditionV);
 										}
 										else
 										{
-											emptyBattleDataRow["固定補足"] = BpRow["補足"];
+											battleDataRow["固定補足"] = BpRow["補足"];
 										}
 									}
 									else
 									{
-										emptyBattleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
+										battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
 									}
-									emptyBattleDataRow["補足"] = emptyBattleDataRow["固定補足"];
+									battleDataRow["補足"] = battleDataRow["固定補足"];
 									for (int i = 0; i < count_status_type; i++)
 									{
 										bool check = dispConditionV.Length > 0 ?
 											this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-										emptyBattleDataRow["チェック" + i] = check;
+										battleDataRow["チェック" + i] = check;
 										if (check) hybriddrValue2[i] += bonus;
 										String valueText = "";
 										if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
-										emptyBattleDataRow["値" + i] = valueText;
-										emptyBattleDataRow["ボーナス" + i] = bonus;
+										battleDataRow["値" + i] = valueText;
+										battleDataRow["ボーナス" + i] = bonus;
 									}
 									isTrue_DataRow = true;
-									this.dtBattleData.Rows.Add(emptyBattleDataRow);
+									this.dtBattleData.Rows.Add(battleDataRow);
 								}
 							}
 						}
@@ -475,44 +475,44 @@ namespace GurpsCharacterGenerator
 					this.dtBattleData.Rows.Add(basicSpeedRow);
 					foreach (DataRow featureRow in this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g))
 					{
-						DataRow U = this.dtBattleData.NewRow();
+						DataRow battleDataRow = this.dtBattleData.NewRow();
 						DataRow R = this.character.GetMasterRow1(g, featureRow["特徴名"].ToString());
-						U["ジャンル"] = "特徴";
-						U["NUMBER"] = featureRow["FEATURE_NUMBER"];
-						U["分類"] = g;
+						battleDataRow["ジャンル"] = "特徴";
+						battleDataRow["NUMBER"] = featureRow["FEATURE_NUMBER"];
+						battleDataRow["分類"] = g;
 						if (g != featureRow["個別名"].ToString())
-							U["タイトル"] = featureRow["個別名"].ToString() + "(" + g + ")";
+							battleDataRow["タイトル"] = featureRow["個別名"].ToString() + "(" + g + ")";
 						else
-							U["タイトル"] = featureRow["個別名"].ToString();
+							battleDataRow["タイトル"] = featureRow["個別名"].ToString();
 						double bonus = (int)R["移動力+"] + (double)R["移動力+レベル倍率"] * (int)featureRow["レベル"];
 						double speedBillei = ((double)(int)R[g + "*"] / (int)R[g + "/"]) * Math.Pow((double)R[g + "**レベル倍率"], (int)featureRow["レベル"]);
-						U["倍率"] = speedBillei;
+						battleDataRow["倍率"] = speedBillei;
 						string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
 						if (dispConditionV.Length == 0)
 						{
-							U["NUMBER"] = -1;
+							battleDataRow["NUMBER"] = -1;
 						}
 						if (R["補足"].ToString() != "")
 						{
 							if (dispConditionV.Length > 0)
 							{
-								U["固定補足"] = R["補足"].ToString() + "\r\n" + string.Join("\r\n", dispConditionV);
+								battleDataRow["固定補足"] = R["補足"].ToString() + "\r\n" + string.Join("\r\n", dispConditionV);
 							}
 							else
 							{
-								U["固定補足"] = R["補足"];
+								battleDataRow["固定補足"] = R["補足"];
 							}
 						}
 						else
 						{
-							U["固定補足"] = string.Join("\r\n", dispConditionV);
+							battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
 						}
-						U["補足"] = U["固定補足"];
+						battleDataRow["補足"] = battleDataRow["固定補足"];
 						for (int i = 0; i < count_status_type; i++)
 						{
 							bool check = dispConditionV.Length > 0 ?
 								this.character.GetCanUseBattleData("特徴", (int)featureRow["FEATURE_NUMBER"], i, "") : true;
-							U["チェック" + i] = check;
+							battleDataRow["チェック" + i] = check;
 							String valueText = "";
 							if (bonus != 0) valueText += " " + (bonus >= 0 ? "+" + bonus : "" + bonus);
 							if (speedBillei != 1) valueText += " x" + speedBillei;
@@ -526,10 +526,10 @@ namespace GurpsCharacterGenerator
 									value_MOVE_billei_OYOGU[i] *= speedBillei;
 								}
 							}
-							U["値" + i] = valueText;
-							U["ボーナス" + i] = bonus;
+							battleDataRow["値" + i] = valueText;
+							battleDataRow["ボーナス" + i] = bonus;
 						}
-						this.dtBattleData.Rows.Add(U);
+						this.dtBattleData.Rows.Add(battleDataRow);
 					}
 					double[] KISOVALUE = GetBattleDataMinimumLevel("移動力");
 					for (int i = 0; i < count_status_type; i++)
@@ -550,20 +550,20 @@ namespace GurpsCharacterGenerator
 					DataRow tacBonusRow = this.character.GetSkill("戦術", -1);
 					if (tacBonusRow != null)
 					{
-						DataRow tempTacBonusanaBattleDataRow = this.dtBattleData.NewRow();
-						tempTacBonusanaBattleDataRow["分類"] = g;
-						tempTacBonusanaBattleDataRow["タイトル"] = tacBonusRow["技能名"].ToString();
+						DataRow battleDataRow = this.dtBattleData.NewRow();
+						battleDataRow["分類"] = g;
+						battleDataRow["タイトル"] = tacBonusRow["技能名"].ToString();
 						for (int i = 0; i < count_status_type; i++)
 						{
-							tempTacBonusanaBattleDataRow["チェック" + i] = true;
+							battleDataRow["チェック" + i] = true;
 							int tacticsLevel = this.character.GetSkillLevel(tacBonusRow, this.ary_battle_data_status_pattern[i], null, short.MaxValue);
 							int bonus = (tacticsLevel >= 20) ? 2 : 1;
-							tempTacBonusanaBattleDataRow["ボーナス" + i] = bonus;
-							tempTacBonusanaBattleDataRow["値" + i] = "+" + bonus;
+							battleDataRow["ボーナス" + i] = bonus;
+							battleDataRow["値" + i] = "+" + bonus;
 							value_INITIATIVE[i] += bonus;
 							value_MAX_INITIATIVE[i] += bonus;
 						}
-						this.dtBattleData.Rows.Add(tempTacBonusanaBattleDataRow);
+						this.dtBattleData.Rows.Add(battleDataRow);
 					}
 
 					//反射神経
@@ -658,11 +658,11 @@ namespace GurpsCharacterGenerator
 						}
 						if (targetSuderoBonusRow != null)
 						{
-							string emptyLine = "";
+							string noteText = "";
 							if (noteQueue.Count > 0)
 							{
-								emptyLine = string.Join("\r\n", noteQueue.ToArray());
-								emptyLine += "\r\n";
+								noteText = string.Join("\r\n", noteQueue.ToArray());
+								noteText += "\r\n";
 							}
 							DataRow tempbattledataRow = this.dtBattleData.NewRow();
 							tempbattledataRow["ジャンル"] = "特徴";
@@ -681,7 +681,7 @@ namespace GurpsCharacterGenerator
 							{
 								tempbattledataRow["NUMBER"] = -1;
 							}
-							tempbattledataRow["固定補足"] = emptyLine + string.Join("\r\n", dispConditionV);
+							tempbattledataRow["固定補足"] = noteText + string.Join("\r\n", dispConditionV);
 							tempbattledataRow["補足"] = tempbattledataRow["固定補足"];
 							tempbattledataRow["VIEW_GENRE"] = 2;
 							tempbattledataRow["倍率"] = (int)targetSuderoBonusRow["通過後ダメージ"];
@@ -749,11 +749,11 @@ namespace GurpsCharacterGenerator
 							}
 							bestWeponAtackSkillQueue.Enqueue(tempWeponAtackSkill);
 						}
-						string emptyLine = "";
+						string noteText = "";
 						if (noteQueue.Count > 0)
 						{
-							emptyLine = string.Join("\r\n", noteQueue.ToArray());
-							emptyLine += "\r\n";
+							noteText = string.Join("\r\n", noteQueue.ToArray());
+							noteText += "\r\n";
 						}
 						while (bestWeponAtackSkillQueue.Count > 0)
 						{
@@ -765,7 +765,7 @@ namespace GurpsCharacterGenerator
 							tempbattledataRow["タイトル"] = featureRow["個別名"].ToString() + " ＜" + was.row_skill["技能名"] + "＞";
 							tempbattledataRow["技能名"] = was.row_skill["技能名"];
 							string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, featureRow["特徴ジャンル"].ToString(), (int)featureRow["FEATURE_NUMBER"]);
-							tempbattledataRow["固定補足"] = emptyLine + string.Join("\r\n", dispConditionV);
+							tempbattledataRow["固定補足"] = noteText + string.Join("\r\n", dispConditionV);
 							tempbattledataRow["補足"] = tempbattledataRow["固定補足"];
 							tempbattledataRow["VIEW_GENRE"] = 2;
 							bool isTrue = false;
@@ -805,15 +805,15 @@ namespace GurpsCharacterGenerator
 						g = "ダメージ";
 						foreach (DataRow targetRow in this.BattleDataCustomizeHash2Array(hshYoujutsuGroup, g))
 						{
-							DataRow emptyRow = this.dtBattleData.NewRow();
-							emptyRow["ジャンル"] = "妖術";
-							emptyRow["NUMBER"] = (int)targetRow["SKILL_NUMBER"];
-							emptyRow["分類"] = g;
-							emptyRow["タイトル"] = targetRow["個別名"].ToString();
-							emptyRow["VIEW_GENRE"] = 2;
+							DataRow battleDataRow = this.dtBattleData.NewRow();
+							battleDataRow["ジャンル"] = "妖術";
+							battleDataRow["NUMBER"] = (int)targetRow["SKILL_NUMBER"];
+							battleDataRow["分類"] = g;
+							battleDataRow["タイトル"] = targetRow["個別名"].ToString();
+							battleDataRow["VIEW_GENRE"] = 2;
 							string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, "妖術", (int)targetRow["SKILL_NUMBER"]);
-							emptyRow["固定補足"] = string.Join("\r\n", dispConditionV);
-							emptyRow["補足"] = emptyRow["固定補足"];
+							battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
+							battleDataRow["補足"] = battleDataRow["固定補足"];
 
 							DataRow dmgRow = this.character.GetMasterRow1(g, targetRow["妖術名"].ToString());
 							DataRow myoujutuRow = this.character.GetMasterRow1("妖術", targetRow["妖術名"].ToString());
@@ -850,10 +850,10 @@ namespace GurpsCharacterGenerator
 								{
 									skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 								}
-								emptyRow["チェック" + i] = check;
-								emptyRow["値" + i] = damageString + " <" + skill2 + ">" + ultraCustomize.Replace("<SKILL>", " <" + skill2 + ">");
+								battleDataRow["チェック" + i] = check;
+								battleDataRow["値" + i] = damageString + " <" + skill2 + ">" + ultraCustomize.Replace("<SKILL>", " <" + skill2 + ">");
 							}
-							this.dtBattleData.Rows.Add(emptyRow);
+							this.dtBattleData.Rows.Add(battleDataRow);
 						}
 					}
 
@@ -914,24 +914,24 @@ namespace GurpsCharacterGenerator
 								{
 									if (attackRow != null && attackRow["能動防御種別"].ToString() != "")
 									{
-										DataRow emptyRow = this.dtBattleData.NewRow();
-										emptyRow["ジャンル"] = g + "/技能";
-										emptyRow["NUMBER"] = (int)row["SKILL_NUMBER"];
-										emptyRow["分類"] = g;
-										emptyRow["タイトル"] = attackRow["能動防御種別"] + "＜" + row["技能名"] + "＞";
-										emptyRow["VIEW_GENRE"] = 3;
-										emptyRow["固定補足"] = attackRow["補足"];
-										emptyRow["補足"] = emptyRow["固定補足"];
+										DataRow battleDataRow = this.dtBattleData.NewRow();
+										battleDataRow["ジャンル"] = g + "/技能";
+										battleDataRow["NUMBER"] = (int)row["SKILL_NUMBER"];
+										battleDataRow["分類"] = g;
+										battleDataRow["タイトル"] = attackRow["能動防御種別"] + "＜" + row["技能名"] + "＞";
+										battleDataRow["VIEW_GENRE"] = 3;
+										battleDataRow["固定補足"] = attackRow["補足"];
+										battleDataRow["補足"] = battleDataRow["固定補足"];
 										DataRow dataRow = this.character.GetMasterRow1("技能", commonRegex.regex.replace(row["技能名"].ToString(), "／.+", ""));
 										for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
 										{
 											bool check = this.character.GetCanUseBattleData(g + "/技能", (int)row["SKILL_NUMBER"], i, "");
 											int bonus = this.character.GetSkillLevel(row, this.ary_battle_data_status_pattern[i], dataRow, 20);
 											bonus = (bonus * (int)attackRow["能動防御*"]) / (int)attackRow["能動防御/"];
-											emptyRow["チェック" + i] = check;
-											emptyRow["ボーナス" + i] = bonus;
+											battleDataRow["チェック" + i] = check;
+											battleDataRow["ボーナス" + i] = bonus;
 										}
-										this.dtBattleData.Rows.Add(emptyRow);
+										this.dtBattleData.Rows.Add(battleDataRow);
 									}
 								}
 							}
@@ -943,14 +943,14 @@ namespace GurpsCharacterGenerator
 							DataRow attackRow = this.character.GetMasterRow1("ダメージ", commonRegex.regex.replace(targetRow["妖術名"].ToString(), "／.+", ""));
 							if (attackRow != null && attackRow["能動防御種別"].ToString() != "")
 							{
-								DataRow emptyRow = this.dtBattleData.NewRow();
-								emptyRow["ジャンル"] = g + "/妖術";
-								emptyRow["NUMBER"] = (int)targetRow["SKILL_NUMBER"];
-								emptyRow["分類"] = g;
-								emptyRow["タイトル"] = attackRow["能動防御種別"] + "＜" + targetRow["個別名"] + "＞";
+								DataRow battleDataRow = this.dtBattleData.NewRow();
+								battleDataRow["ジャンル"] = g + "/妖術";
+								battleDataRow["NUMBER"] = (int)targetRow["SKILL_NUMBER"];
+								battleDataRow["分類"] = g;
+								battleDataRow["タイトル"] = attackRow["能動防御種別"] + "＜" + targetRow["個別名"] + "＞";
 								string[] dispConditionV = this.GetBattleDataAccessibilityCustomize(this.hshCustomizeScene, "妖術", (int)targetRow["SKILL_NUMBER"]);
-								emptyRow["固定補足"] = string.Join("\r\n", dispConditionV);
-								emptyRow["補足"] = emptyRow["固定補足"];
+								battleDataRow["固定補足"] = string.Join("\r\n", dispConditionV);
+								battleDataRow["補足"] = battleDataRow["固定補足"];
 								DataRow myoujutuRow = this.character.GetMasterRow1("妖術", targetRow["妖術名"].ToString());
 								for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
 								{
@@ -964,11 +964,11 @@ namespace GurpsCharacterGenerator
 									{
 										skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 									}
-									emptyRow["チェック" + i] = check;
+									battleDataRow["チェック" + i] = check;
 									int dataMove = skill2 * yokeBairitu1 / yokeBairitu2;
-									emptyRow["ボーナス" + i] = dataMove;
+									battleDataRow["ボーナス" + i] = dataMove;
 								}
-								this.dtBattleData.Rows.Add(emptyRow);
+								this.dtBattleData.Rows.Add(battleDataRow);
 							}
 						}
 					}
