@@ -189,7 +189,6 @@ namespace GurpsCharacterGenerator
 				DataRow[] bigsizeFR = this.BattleDataCustomizeHash2Array(this.hshFeatureGroup, g);
 				if (bigsizeFR.Length > 0 || !(character.GetStatusPattern(-1).CheckBigsizeLevel(0)))
 				{
-					g = "巨大縮小";
 					foreach (DataRow bigsizeFeatureRow in bigsizeFR)
 					{
 						DataRow battleDataRow = this.dtBattleData.NewRow();
@@ -900,8 +899,7 @@ namespace GurpsCharacterGenerator
 						for (int i = 0; i < count_status_type; i++)
 						{
 							yokeRow["チェック" + i] = this.character.GetCanUseBattleData("よけ", 1, i, "");
-							double p3 = value_MOVE_OYOGU[i] * value_MOVE_billei_OYOGU[i];
-							yokeRow["ボーナス" + i] = p3;
+							yokeRow["ボーナス" + i] = value_MOVE_OYOGU[i] * value_MOVE_billei_OYOGU[i];
 						}
 						this.dtBattleData.Rows.Add(yokeRow);
 						//技能
@@ -965,8 +963,7 @@ namespace GurpsCharacterGenerator
 										skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 									}
 									battleDataRow["チェック" + i] = check;
-									int dataMove = skill2 * yokeBairitu1 / yokeBairitu2;
-									battleDataRow["ボーナス" + i] = dataMove;
+									battleDataRow["ボーナス" + i] = skill2 * yokeBairitu1 / yokeBairitu2;
 								}
 								this.dtBattleData.Rows.Add(battleDataRow);
 							}
