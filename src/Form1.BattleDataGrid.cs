@@ -174,7 +174,7 @@ namespace GurpsCharacterGenerator
                         }
                         else
                         {
-                            new_row["値" + i] = values[i] + "レベル\r\n身長 " + ((double)values[i] + 1) + "倍";
+                            new_row["値" + i] = values[i] + "レベル\r\n身長 " + (values[i] + 1) + "倍";
                             ary_battle_data_status_pattern[i].MinimumLevel = 0;
                         }
                         break;
@@ -385,7 +385,7 @@ namespace GurpsCharacterGenerator
                             double[] result = new double[ary_battle_data_status_pattern.Length];
                             for (int i = 0; i < ary_battle_data_status_pattern.Length; i++)
                             {
-                                result[i] = (double)values[i] * bairitu[i] / bairitu_list[i];
+                                result[i] = values[i] * bairitu[i] / bairitu_list[i];
                                 if (genre == "移動力")
                                 {
                                     result[i] = Math.Max(result[i], 1);
@@ -416,7 +416,7 @@ namespace GurpsCharacterGenerator
             {
                 DataView view = new DataView(dtBattleData);
                 int[] add_reflex = new int[ary_battle_data_status_pattern.Length];
-                double[] moved = GetBattleDataMinimumLevel("移動力");
+                double[] bairitu_list = GetBattleDataMinimumLevel("移動力");
 
                 for (int i = 0; i < ary_battle_data_status_pattern.Length; i++)
                 {
@@ -442,7 +442,7 @@ namespace GurpsCharacterGenerator
                         string tassi = add_reflex[i] > 0 ? "+" + add_reflex[i] : "";
                         if (row["ジャンル"] + "" == "よけ")
                         {
-                            per[i] = Math.Max((double)row["ボーナス" + i] / moved[i], 1);
+                            per[i] = Math.Max((double)row["ボーナス" + i] / bairitu_list[i], 1);
                             row.Row["値" + i] = (int)per[i] + tassi;
                         }
                         else 
@@ -632,18 +632,18 @@ namespace GurpsCharacterGenerator
                         string geni_name = genre.Replace("／○○の体", "").Replace("防護点", "").Replace("／", "");
                         string all_cutter = "防護点／" + body_name + "／" + geni_name;
                         double[] tmp_all = (double[])sum4body[all_cutter];
-                        Queue<string> boss_syousai = new Queue<string>();
-                        int each_bairitu = geni_name != "" ? 2 : 1; ;
+                        Queue<string> hosoku = new Queue<string>();
+                        int each_bairitu = geni_name != "" ? 2 : 1;
                         for (int i = 0; i < ary_battle_data_status_pattern.Length; i++)
                         {
                             if ((bool)row["チェック" + i] && tmp_all[i] > ary_battle_data_status_pattern[i].HT * each_bairitu)
                             {
                                 string postfix = each_bairitu == 1 ? "" : "の" + each_bairitu + "倍";
-                                boss_syousai.Enqueue("★生命力" + postfix + "を越えてます★");
+                                hosoku.Enqueue("★生命力" + postfix + "を越えてます★");
                             }
                         }
-                        if (row["固定補足"] + "" != "") boss_syousai.Enqueue(row["固定補足"] + "");
-                        row.Row["補足"] = string.Join("\r\n", boss_syousai.ToArray()) ?? "";
+                        if (row["固定補足"] + "" != "") hosoku.Enqueue(row["固定補足"] + "");
+                        row.Row["補足"] = string.Join("\r\n", hosoku.ToArray());
                     }
                 }
             }
@@ -670,7 +670,7 @@ namespace GurpsCharacterGenerator
         private void CheckBattleDataSumGuardRow(DataRow new_row, double[] values, double[] values4body, double[] base_values, int max_per_ht)
         {
             int pattern_count = ary_battle_data_status_pattern.Length;
-            bool is_bigsize = false;
+            bool is_over_limit = false;
             double[] bairitu_list = GetBattleDataMinimumLevel("防護点");
             for (int i = 0; i < pattern_count; i++)
             {
@@ -682,7 +682,7 @@ namespace GurpsCharacterGenerator
                 {
                     if (all_point != all_point2)
                     {
-                        is_bigsize = true;
+                        is_over_limit = true;
                         new_row["値" + i] = (int)(all_point2 / bairitu_list[i]) + "(" + all_point2 + ")" + "\r\n(" + (int)(all_point / bairitu_list[i]) + "(" + all_point + "))";
                     }
                     else
@@ -694,7 +694,7 @@ namespace GurpsCharacterGenerator
                 {
                     if (all_point != all_point2) 
                     {
-                        is_bigsize = true;
+                        is_over_limit = true;
                         new_row["値" + i] = all_point2 + "\r\n(" + all_point + ")";
                     }
                     else 
@@ -704,16 +704,16 @@ namespace GurpsCharacterGenerator
                 }
                 new_row["ボーナス" + i] = Math.Min(all_point, all_point2);
             }
-            if (is_bigsize)
+            if (is_over_limit)
             {
-                string bairitu = max_per_ht == 1 ? "" : "の" + max_per_ht + "倍";
+                string postfix = max_per_ht == 1 ? "" : "の" + max_per_ht + "倍";
                 if (new_row["固定補足"] + "" != "")
                 {
-                    new_row["補足"] = "★生命力"+bairitu+"を越えてます★\r\n" + new_row["固定補足"];
+                    new_row["補足"] = "★生命力"+postfix+"を越えてます★\r\n" + new_row["固定補足"];
                 }
                 else
                 {
-                    new_row["補足"] = "★生命力" + bairitu + "を越えてます★";
+                    new_row["補足"] = "★生命力" + postfix + "を越えてます★";
                 }
                 new_row["NUMBER"] = -3;	// 補足付き合計行
             }
