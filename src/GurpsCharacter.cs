@@ -851,10 +851,9 @@ namespace GurpsCharacterGenerator {
 		// 特徴包括テーブル内容を取込み保持特徴により挿入もする
 		internal virtual DataRow[] EntryChildFeature(DataRow row_parent) {
 			Queue<DataRow> inserted_rows = new Queue<DataRow>();
-			int cp = 0;
-			cp = (int)row_parent["レベル"];
+			int parent_level = (int)row_parent["レベル"];
 			foreach (DataRow row_with in GetFeatureParent2Child(row_parent["特徴名"].ToString(), (int)row_parent["レベル"])) {
-				inserted_rows.Enqueue(EntryChildFeatureOne(row_parent,row_with,cp));
+				inserted_rows.Enqueue(EntryChildFeatureOne(row_parent,row_with,parent_level));
 			}
 			return inserted_rows.ToArray();
 		}
@@ -1422,10 +1421,10 @@ namespace GurpsCharacterGenerator {
 			return skill_level;
 		}
 		internal virtual int GetSkillLevel(string skill_name, GurpsStatus status, int max_status = short.MaxValue) {
-			GurpsStatus.STATUS_TYPE kts = GurpsStatus.StatusString2StatusType(skill_name);
+			GurpsStatus.STATUS_TYPE st = GurpsStatus.StatusString2StatusType(skill_name);
 			int value = 0;
-			if (kts != GurpsStatus.STATUS_TYPE.UNKNOWN) {
-				value = Math.Min(status.GetStatus(kts), max_status);
+			if (st != GurpsStatus.STATUS_TYPE.UNKNOWN) {
+				value = Math.Min(status.GetStatus(st), max_status);
 			} else {
 				DataRow row_master = GetMasterRow1("技能", commonRegex.regex.replace(skill_name, "／.+$", ""));
 				if (row_master == null) { return 0; }
@@ -1542,11 +1541,11 @@ namespace GurpsCharacterGenerator {
 		internal virtual string[] SearchParentSkillList(string base_skill) {
 			DataRow skill = SearchSkill(base_skill, false);
 			if (skill == null) { return new string[0]; }
-			string master_date = commonRegex.regex.replace(skill["難易度表示"].ToString(), "^.+/", "");
-			master_date = commonRegex.regex.replace(master_date, @"[\+\-]\d+$", "");
+			string parent_skill = commonRegex.regex.replace(skill["難易度表示"].ToString(), "^.+/", "");
+			parent_skill = commonRegex.regex.replace(parent_skill, @"[\+\-]\d+$", "");
 			Queue<string> res = new Queue<string>();
-			res.Enqueue(master_date);
-			foreach (string parent_name in SearchParentSkillList(master_date)) {
+			res.Enqueue(parent_skill);
+			foreach (string parent_name in SearchParentSkillList(parent_skill)) {
 				res.Enqueue(parent_name);
 			}
 			return res.ToArray();
