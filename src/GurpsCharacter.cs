@@ -187,8 +187,7 @@ namespace GurpsCharacterGenerator {
 		// キャラクター名のプロパティ
 		internal string CharacterName {
 			get {
-				string res = GetCharacterInfomationString("キャラクター名");
-				return res;
+				return GetCharacterInfomationString("キャラクター名");
 			}
 			set { SetCharacterInfomation("キャラクター名", 0, value); }
 		}
@@ -320,8 +319,7 @@ namespace GurpsCharacterGenerator {
 			if (!hshMaster.ContainsKey(title)) {
 				hshMaster[title] = new TabDatabase(title, keys_count);
 			}
-			TabDatabase td = GetTabDatabase(title);
-			return td;
+			return GetTabDatabase(title);
 		}
 		protected bool LoadTabDataBase(TabDatabase td, string dir, string file) {
 			if ((dir??"") != "") {
@@ -1155,7 +1153,7 @@ namespace GurpsCharacterGenerator {
 						del_row.Enqueue(row);
 						continue;
 					} else {
-						if (row["記憶力"] == (object)DBNull.Value) {
+						if (row["記憶力"] == DBNull.Value) {
 							row["記憶力"] = 0;
 						}
 					}
@@ -1436,8 +1434,7 @@ namespace GurpsCharacterGenerator {
 		}
 		internal virtual int GetSkillLevel4Skill(string skill_name, GurpsStatus status, bool with_non_learning=false) {
 			DataRow row = SearchSkillAllSpecialicyTop(skill_name, with_non_learning);
-			int value = GetSkillLevel(row, status);
-			return value;
+			return GetSkillLevel(row, status);
 		}
 		internal virtual int CalcNotLearnSkillLevel(GurpsStatus status, int skill_number, string base_status_names) {
 			string[] split_by = new string[] { "、" };
