@@ -147,11 +147,11 @@ namespace GurpsCharacterGenerator {
       // 増強の分類番号を変換する
       if (!CheckVersion(1, 0, 21)) {
         Hashtable hsh_add = new Hashtable();
-        DataTable tab_damage = GetTabDatabase("増強レベル").Table;
-        if (tab_damage != null) {
-          foreach (DataRow row in tab_damage.Select("分類番号>=1000")) {
-            string key_colname = row["増強名"] + FEATURE_MASTER_WITHOUT_LEVEL_SPLITTER + row["分類番号"];
-            if (hsh_add.ContainsKey(key_colname)) {
+        DataTable tab_customize_level = GetTabDatabase("増強レベル").Table;
+        if (tab_customize_level != null) {
+          foreach (DataRow row in tab_customize_level.Select("分類番号>=1000")) {
+            string key = row["増強名"] + FEATURE_MASTER_WITHOUT_LEVEL_SPLITTER + row["分類番号"];
+            if (hsh_add.ContainsKey(key)) {
               int number = (int)row["分類番号"];
               int new_number = number + 20;
               row["分類番号"] = new_number;
@@ -159,7 +159,7 @@ namespace GurpsCharacterGenerator {
                 row_cus["レベル"] = new_number;
               }
             }
-            hsh_add[key_colname] = row;
+            hsh_add[key] = row;
           }
         }
       }
@@ -188,7 +188,7 @@ namespace GurpsCharacterGenerator {
       view.Sort = "STATUS_NUMBER";
       this.aryStatus.Clear();
       foreach (DataRowView row in view) {
-        GurpsStatus_Youma status_new = new GurpsStatus_Youma((DataRow)row.Row);
+        GurpsStatus_Youma status_new = new GurpsStatus_Youma(row.Row);
         int status_pattern = (int)row["status_number"];
         if (status_pattern > 0) {
           status_new.SetBaseStatus(status_pattern, this.GetStatusPattern(status_pattern - 1), this.GetTotalCustomizePercent("能力値", status_pattern));
@@ -290,8 +290,8 @@ namespace GurpsCharacterGenerator {
     /// <summary> 子供特徴を作る </summary>
     /// <param name="row_parent">親特徴の行</param>
     /// <param name="row_with">追加する子供特徴の行</param>
-    protected override DataRow EntryChildFeatureOne(DataRow row_parent, DataRow row_with, int main_level) {
-      DataRow row = base.EntryChildFeatureOne(row_parent,row_with,main_level);
+    protected override DataRow EntryChildFeatureOne(DataRow row_parent, DataRow row_with, int parent_level) {
+      DataRow row = base.EntryChildFeatureOne(row_parent,row_with,parent_level);
       
       DataRow row_master = GetMasterRow1("特徴", commonRegex.regex.replace("" + row_with["特徴２"], @"<>\-?\d+", ""));
       row["個別名"] = "" + row["特徴名"];
@@ -565,7 +565,7 @@ namespace GurpsCharacterGenerator {
         return new string[] { };
       }
       
-      string del_colname = "" + del_row["妖術名"];
+      string del_name = "" + del_row["妖術名"];
       this.RemoveCanUseBattleData("妖術", (int)del_row["SKILL_NUMBER"]);
       this.RemoveCustomize("妖術", (int)del_row["SKILL_NUMBER"]);
       this.dtYoujutsu.Rows.Remove(del_row);
@@ -574,7 +574,7 @@ namespace GurpsCharacterGenerator {
       // これによって使用不能になる技能を探す
       foreach (DataRow chk in GetTabDatabase("妖術").Table.Rows) {
         foreach (string s in ("" + chk["前提妖術"]).Split(new string[] { "、" }, StringSplitOptions.RemoveEmptyEntries)) {
-          if (commonRegex.regex.replace(s, @"(\d+)$", "") == del_colname && ! this.CheckYoujutsuChain(s, status)) {
+          if (commonRegex.regex.replace(s, @"(\d+)$", "") == del_name && ! this.CheckYoujutsuChain(s, status)) {
             ret.Enqueue("" + chk["妖術名"]);
           }
         }
