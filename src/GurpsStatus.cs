@@ -31,8 +31,7 @@ namespace GurpsCharacterGenerator {
 		}
 
 		internal static string StatusType2StatusString(STATUS_TYPE status_type) {
-			STATUS_TYPE typeTemp = status_type;
-			switch (typeTemp) {
+			switch (status_type) {
 				case STATUS_TYPE.ST:
 					return "体力";
 				case STATUS_TYPE.DX:
