@@ -104,14 +104,14 @@ namespace GurpsCharacterGenerator {
 
 		internal override int CalcCp(STATUS_TYPE status)
 		{
-			double cp_int = CalcDefaultCp(status);
+			double cp = CalcDefaultCp(status);
 			if (base_status != null)
 			{
-				cp_int -= base_status.CalcDefaultCp(status);
+				cp -= base_status.CalcDefaultCp(status);
 			}
-			cp_int = cp_int * cp_percent / 100;
-			SetStatusCP(status, (int)cp_int);
-			return (int)cp_int;
+			cp = cp * cp_percent / 100;
+			SetStatusCP(status, (int)cp);
+			return (int)cp;
 		}
 
 		protected double CalcDefaultCp(STATUS_TYPE status)
