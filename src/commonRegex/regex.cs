@@ -58,15 +58,15 @@ namespace commonRegex
 
         public static int ToInt(string value,int error_value)
         {
-            int his;
-            if (int.TryParse(value.Replace("+", ""), out his)) return his;
+            int result;
+            if (int.TryParse(value.Replace("+", ""), out result)) return result;
             return error_value;
         }
 
         public static double ToDouble(string value,double error_value)
         {
-            double his;
-            if (double.TryParse(value.Replace("+", ""), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out his)) return his;
+            double result;
+            if (double.TryParse(value.Replace("+", ""), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result)) return result;
             return error_value;
         }
     }
