@@ -412,35 +412,35 @@ namespace GurpsCharacterGenerator
                             this.objFrenquency[1].title = "種別";
                             hshPickLevel["種別"] = 1;
                             this.lblFeatureLevel.Text = "レベル";
-                            DataTable dtTyoke = this.objFrenquency[1].dtList;
+                            DataTable dtList = this.objFrenquency[1].dtList;
                             foreach (DataRow row_lv in this.rowsLevel)
                             {
                                 // レベル用リストの作成
-                                row = dtTyoke.NewRow();
+                                row = dtList.NewRow();
                                 row["cp"] = 0;
                                 row["分類名"] = row_lv["特徴レベル名"];
                                 row["text"] = row_lv["特徴レベル名"] + " (" + GurpsCharacter.FeatureLevelSimple2Text(row_lv) + ") ";
                                 row["no"] = row_lv["特徴レベル"];
                                 row["ＧＭ確認レベル"] = row_lv["ＧＭ確認レベル"];
                                 row["説明"] = row_lv["特徴レベル説明文"];
-                                dtTyoke.Rows.Add(row);
+                                dtList.Rows.Add(row);
                             }
                             this.objFrenquency[1].chain_to = 0;
                         }
                         else
                         {
-                            DataTable dtTyoke = this.objFrenquency[0].dtList;
+                            DataTable dtList = this.objFrenquency[0].dtList;
                             foreach (DataRow row_lv in this.rowsLevel)
                             {
                                 // レベル用リストの作成
-                                row = dtTyoke.NewRow();
+                                row = dtList.NewRow();
                                 row["cp"] = (double)row_lv["ＣＰ／レベル"];
                                 row["分類名"] = row_lv["特徴レベル名"];
                                 row["text"] = "(" + row_lv["ＣＰ／レベル"] + "cp) " + row_lv["特徴レベル名"];
                                 row["no"] = row_lv["特徴レベル"];
                                 row["ＧＭ確認レベル"] = row_lv["ＧＭ確認レベル"];
                                 row["説明"] = row_lv["特徴レベル説明文"];
-                                dtTyoke.Rows.Add(row);
+                                dtList.Rows.Add(row);
                             }
                         }
                     }
@@ -466,8 +466,8 @@ namespace GurpsCharacterGenerator
 
                 int k = (int)hshPickLevel[lv];
 
-                DataTable dtTyoke = this.objFrenquency[k].dtList;
-                DataRow row = dtTyoke.NewRow();
+                DataTable dtList = this.objFrenquency[k].dtList;
+                DataRow row = dtList.NewRow();
                 int cp = (int)row_f["頻度加算率"];
                 string item = row_f["頻度倍率"] + "";
                 string item_text = "";
@@ -497,7 +497,7 @@ namespace GurpsCharacterGenerator
                 row["分類名"] = row_f["頻度名"];
                 row["no"] = row_f["頻度ナンバー"];
                 row["事後加算"] = row_f["事後加算"];
-                dtTyoke.Rows.Add(row);
+                dtList.Rows.Add(row);
             }
 
             // 必要な情報を lstFrequency? に設定するとともに 必要がないものは非表示にする
