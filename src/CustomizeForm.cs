@@ -528,8 +528,8 @@ namespace GurpsCharacterGenerator {
                 } else if (0 < ok && ok < 99 && rowInputGroupMaster["ＧＭ許可"] + "" != "") {
                     rowToEdit["ＧＭ確認"] = "★" + rowInputGroupMaster["ＧＭ許可"] + "★";
                 }
-                int mkl = (int)rowInputGroupMaster["ＧＭ確認レベル"];
-                if (mkl < -10) {
+                int caution_level = (int)rowInputGroupMaster["ＧＭ確認レベル"];
+                if (caution_level < -10) {
                     TabDatabase tb = character.GetTabDatabase("増強");
                     DataRow rowMaster = tb.Table.NewRow();
                     rowMaster["増強名"] = TabDatabase.ReplaceText2Html(txtCustomizeName.Text + " ", false);
@@ -555,7 +555,7 @@ namespace GurpsCharacterGenerator {
                     newMasterRow["％リスト"] = CreatePercentString(rowMaster["増強％"]);
                     newMasterRow["ＧＭ許可"] = "★" + rowMaster["ＧＭ許可"] + "★";
                     newMasterRow["OK"] = -50;
-                } else if (mkl == 1 || mkl == 2) {
+                } else if (caution_level == 1 || caution_level == 2) {
                     TabDatabase tb = character.GetTabDatabase("増強レベル");
                     DataRow[] rows = tb.SearchKey1Array(rowToEdit["増強名"] + "");
                     DataRow rowMLv = tb.SearchPrimaryKey(rowToEdit["増強名"] + "\t" + rowToEdit["レベル"] + "\t");
@@ -758,25 +758,25 @@ namespace GurpsCharacterGenerator {
         private void UpdateButton() {
             //削除ボタンの表示チェック 
             btnRemoveCustomize.Enabled = (0 < dgCustomizeNow.SelectedCells.Count) || (0 < dgCustomizeNow.SelectedRows.Count);
-            string cn = "";
+            string caution = "";
             lblCaution.Text = "";
             if (ng_text != "") {
-                cn = ng_text;
+                caution = ng_text;
             } else if (txtCustomizeName.Text == "") {
-                cn = "増強/限定名を入力してください。";
+                caution = "増強/限定名を入力してください。";
             } else {
                 if (nudCustomizePercent.Value != 0 && rowInputGroupMaster != null) {
-                    int mkl = (int)rowInputGroupMaster["ＧＭ確認レベル"];
-                    if (mkl == 1 && txtCustomizeEx.Text == "") {
+                    int caution_level = (int)rowInputGroupMaster["ＧＭ確認レベル"];
+                    if (caution_level == 1 && txtCustomizeEx.Text == "") {
                         txtCustomizeEx.Select();
-                        cn = "補足を入力してください。";
+                        caution = "補足を入力してください。";
                     }
                 }
             }
-            if (cn != lblCaution.Text) {
-                lblCaution.Text = cn;
+            if (caution != lblCaution.Text) {
+                lblCaution.Text = caution;
             }
-            btnEntryCustomize.Enabled = cn == "";
+            btnEntryCustomize.Enabled = caution == "";
             if (key == "能力値") {
                 btnOK.Enabled = true;
             } else {
