@@ -124,15 +124,15 @@ namespace GurpsCharacterGenerator {
 
 
 
-            DataView viewCustomize1 = character.GetCustomize(key, data_no);
-            dtCustomize = viewCustomize1.Table.Clone();
+            DataView viewCustomize = character.GetCustomize(key, data_no);
+            dtCustomize = viewCustomize.Table.Clone();
             dtCustomize.Columns.Add("％表示", typeof(string)).Expression = "IIF(％倍率 = 1 , IIF(％>=0 ,'+'+％+'%',％+'%'), '+'+％+'% x'+％倍率)";
-            if (viewCustomize1.Count == 0 && key == "能力値" && 1 < data_no) {
-                viewCustomize1 = character.GetCustomize(key, data_no - 1);
+            if (viewCustomize.Count == 0 && key == "能力値" && 1 < data_no) {
+                viewCustomize = character.GetCustomize(key, data_no - 1);
             }
-            foreach (DataRowView item in viewCustomize1) {
+            foreach (DataRowView item in viewCustomize) {
                 DataRow row = dtCustomize.NewRow();
-                foreach (DataColumn column in viewCustomize1.Table.Columns) {
+                foreach (DataColumn column in viewCustomize.Table.Columns) {
                     row[column.ColumnName] = item[column.ColumnName];
                 }
                 row["number"] = data_no;
@@ -464,22 +464,22 @@ namespace GurpsCharacterGenerator {
                 dtLevel.Rows.Add(row);
             }
             tdCustomizeLevel = character.GetTabDatabase("増強レベル");
-            DataRow[] rowMaster2s = tdCustomizeLevel.SearchKey1Array(rowMaster["増強名"] + "");
-            if (0 < rowMaster2s.Length) {
-                foreach (DataRow rowMaster2 in rowMaster2s) {
+            DataRow[] rowLvMasters = tdCustomizeLevel.SearchKey1Array(rowMaster["増強名"] + "");
+            if (0 < rowLvMasters.Length) {
+                foreach (DataRow rowLvMaster in rowLvMasters) {
                     DataRow row = dtLevel.NewRow();
-                    if ((int)rowMaster2["増強レベル％"] != 0) {
-                        row["percent"] = (int)rowMaster2["増強レベル％"];
-                        if ((int)rowMaster2["分類番号"] < 1000) {
-                            row["分類名"] = rowMaster2["分類名"];
+                    if ((int)rowLvMaster["増強レベル％"] != 0) {
+                        row["percent"] = (int)rowLvMaster["増強レベル％"];
+                        if ((int)rowLvMaster["分類番号"] < 1000) {
+                            row["分類名"] = rowLvMaster["分類名"];
                             dtLevel.Rows.Add(row);
                         } else {
-                            row["分類名"] = rowMaster2["ユーザー定義"];
-                            row["ユーザー定義"] = rowMaster2["ユーザー定義"];
+                            row["分類名"] = rowLvMaster["ユーザー定義"];
+                            row["ユーザー定義"] = rowLvMaster["ユーザー定義"];
                             dtLevel.Rows.InsertAt(row, 0);
                         }
                         row["text"] = "(" + CreatePercentString(row["percent"]) + ") " + row["分類名"];
-                        row["no"] = rowMaster2["分類番号"];
+                        row["no"] = rowLvMaster["分類番号"];
                     }
                 }
             }
@@ -559,31 +559,31 @@ namespace GurpsCharacterGenerator {
                     TabDatabase tb = character.GetTabDatabase("増強レベル");
                     DataRow[] rows = tb.SearchKey1Array(rowToEdit["増強名"] + "");
                     DataRow rowMLv = tb.SearchPrimaryKey(rowToEdit["増強名"] + "\t" + rowToEdit["レベル"] + "\t");
-                    DataRow row2 = tb.Table.NewRow();
+                    DataRow rowNewLv = tb.Table.NewRow();
                     if ((int)rowToEdit["レベル"] < 1000) {
                         rowToEdit["レベル"] = 1001;
                         foreach (DataRow item in rows) {
                             rowToEdit["レベル"] = Math.Max((int)rowToEdit["レベル"], (int)item["分類番号"] + 1);
                         }
                     }
-                    row2["増強名"] = rowToEdit["増強名"];
-                    row2["分類番号"] = rowToEdit["レベル"];
-                    row2["増強レベル％"] = rowToEdit["％"];
+                    rowNewLv["増強名"] = rowToEdit["増強名"];
+                    rowNewLv["分類番号"] = rowToEdit["レベル"];
+                    rowNewLv["増強レベル％"] = rowToEdit["％"];
                     string user_defined = "";
                     if (rowMLv != null) {
-                        row2["分類名"] = rowMLv["分類名"];
-                        row2["補足説明文"] = rowMLv["補足説明文"];
+                        rowNewLv["分類名"] = rowMLv["分類名"];
+                        rowNewLv["補足説明文"] = rowMLv["補足説明文"];
                         user_defined = rowMLv["分類名"] + "";
                     } else {
-                        row2["補足説明文"] = "";
+                        rowNewLv["補足説明文"] = "";
                     }
                     if (user_defined != "") {
                         user_defined += "\u3000／\u3000";
                     }
                     user_defined += TabDatabase.ReplaceText2Html(txtCustomizeEx.Text, false);
 
-                    row2["ユーザー定義"] = user_defined;
-                    tb.EntryOtherTableRow(row2, true);
+                    rowNewLv["ユーザー定義"] = user_defined;
+                    tb.EntryOtherTableRow(rowNewLv, true);
                     CreateLevelList(rowInputGroupMaster, rowToEdit);
                 }
             }
