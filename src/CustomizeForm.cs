@@ -101,8 +101,7 @@ namespace GurpsCharacterGenerator {
                             Queue<string> init_customize_list = new Queue<string>();
                             string[] split = (rowMaster["初期増強"] + "").Split(new string[] { "、" }, System.StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < split.Length; i++) {
-                                string item = split[i];
-                                init_customize_list.Enqueue(item);
+                                init_customize_list.Enqueue(split[i]);
                             }
                             init_customize = init_customize_list.ToArray();
                             if (rowMaster != null) {
