@@ -475,7 +475,7 @@ namespace GurpsCharacterGenerator
 
 
 
-			DataView dt;
+			DataView dv;
 
 			if (commonRegex.regex.match(value, "取得済み").Success)
 			{
@@ -489,7 +489,7 @@ namespace GurpsCharacterGenerator
 				}
 
 
-				dt = dtHavingFeature.DefaultView;
+				dv = dtHavingFeature.DefaultView;
 			}
 			else
 			{
@@ -502,14 +502,14 @@ namespace GurpsCharacterGenerator
 				else
 				{ dvFeature.RowFilter = "特徴種別='" + value + "' AND OK>=0"; }
 
-				dt = dvFeature;
+				dv = dvFeature;
 			}
 
 
 
-			if (dgFeatureList.DataSource != null && ((DataView)dgFeatureList.DataSource).Table.TableName != dt.Table.TableName)
+			if (dgFeatureList.DataSource != null && ((DataView)dgFeatureList.DataSource).Table.TableName != dv.Table.TableName)
 			{
-				dgFeatureList.DataSource = dt;
+				dgFeatureList.DataSource = dv;
 			}
 			dgFeatureList.AutoResizeRows(); // サイズの再取得Lv0などの時領域が残る
 
@@ -524,8 +524,8 @@ namespace GurpsCharacterGenerator
 			if (e.ColumnIndex == 2)
 			{
 				DataGridViewRow row = dgFeatureList.Rows[e.RowIndex];
-				DataRowView value = (DataRowView)row.DataBoundItem;
-				if ( (int)value["OK"] != 1 )
+				DataRowView drv = (DataRowView)row.DataBoundItem;
+				if ( (int)drv["OK"] != 1 )
 				{
 					row.DefaultCellStyle.BackColor = Color.LightGray;
 				}
