@@ -1083,7 +1083,7 @@ namespace GurpsCharacterGenerator
                 int temp_level = 0;
                 for (int i = 0; i < parent_form.character.GetStatusPatternCount(); i++)
                 {
-                    GurpsStatus_Youma status = (GurpsStatus_Youma)parent_form.character.GetStatusPattern(i);
+                    GurpsStatus_Youma status = parent_form.character.GetStatusPattern(i);
                     int level = parent_form.character.CalcNotLearnSkillLevel(status, skill_number, row_view["技能なし値"] + "");
                     if (temp_level != level)
                     {
@@ -1106,7 +1106,7 @@ namespace GurpsCharacterGenerator
 
                 for (int i = 0; i < parent_form.character.GetStatusPatternCount(); i++)
                 {
-                    GurpsStatus_Youma status = (GurpsStatus_Youma)parent_form.character.GetStatusPattern(i);
+                    GurpsStatus_Youma status = parent_form.character.GetStatusPattern(i);
                     int level = parent_form.character.GetSkillLevel(nonLearn.base_name, status, short.MaxValue)
                         * nonLearn.base_status_x / nonLearn.base_status_per
                         + GetNowLevel4BaseStatus()
