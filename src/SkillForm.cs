@@ -292,7 +292,7 @@ namespace GurpsCharacterGenerator
                 dt.Rows.Add(row);
             }
 
-            int lv_temp = dt.Rows.Count - 2;
+            int cp_step_level = dt.Rows.Count - 2;
 
             for (int i = 1; i <= 20; i++)
             {
@@ -301,8 +301,8 @@ namespace GurpsCharacterGenerator
                 count = step * i;
                 row["cp"] = count;
                 row["lv1"] = level;
-                row["lv2"] = GurpsCharacter.GetSkillLevel4BaseStatusFromCP(count * 2, step, lv_temp);
-                row["lv4"] = GurpsCharacter.GetSkillLevel4BaseStatusFromCP(count * 4, step, lv_temp);
+                row["lv2"] = GurpsCharacter.GetSkillLevel4BaseStatusFromCP(count * 2, step, cp_step_level);
+                row["lv4"] = GurpsCharacter.GetSkillLevel4BaseStatusFromCP(count * 4, step, cp_step_level);
                 dt.Rows.Add(row);
             }
 
@@ -545,17 +545,17 @@ namespace GurpsCharacterGenerator
                     || (row_master["専門化"] + "").IndexOf("自発的専門化") >= 0
                     || (row_master["基準能力値"] + "") == "")
                 {
-                    string a1 = commonRegex.regex.matchOnce(row_master["技能名"] + "", @"／(.+)") ?? "";
-                    a1 = a1.Trim(" ".ToCharArray());
-                    if (a1 != "")
+                    string specialty_text = commonRegex.regex.matchOnce(row_master["技能名"] + "", @"／(.+)") ?? "";
+                    specialty_text = specialty_text.Trim(" ".ToCharArray());
+                    if (specialty_text != "")
                     {
-                        a1 = commonRegex.regex.replace(a1, @"文明レベル\d+・?", "");
+                        specialty_text = commonRegex.regex.replace(specialty_text, @"文明レベル\d+・?", "");
                     }
 
                     txtSpecialty1.Enabled = true;
                     if ((row_master["基準能力値"] + "") == "")
                     {
-                        txtSpecialty1.Text = a1;
+                        txtSpecialty1.Text = specialty_text;
                         txtSpecialty2.Text = "";
                         lblSpecialty.Text = "基準技能";
                         txtSpecialty1.Enabled = false;
@@ -563,14 +563,14 @@ namespace GurpsCharacterGenerator
                     }
                     else if ((row_master["専門化"] + "").IndexOf("種別") >= 0)
                     {
-                        txtSpecialty1.Text = a1;
+                        txtSpecialty1.Text = specialty_text;
                         txtSpecialty2.Text = "";
                         lblSpecialty.Text = "専門化(種別)";
                         txtSpecialty2.Enabled = false;
                     }
                     else
                     {
-                        string[] specialty = (a1 + "、、").Split('、');
+                        string[] specialty = (specialty_text + "、、").Split('、');
                         txtSpecialty1.Text = specialty[0];
                         txtSpecialty2.Text = specialty[1];
                         lblSpecialty.Text = "自発的専門化";
@@ -696,11 +696,11 @@ namespace GurpsCharacterGenerator
                     foreach (string skill in ary_skill_base)
                     {
                         NonLearnSkillData nonLearn = new NonLearnSkillData(skill);
-                        string skill_ghost = commonRegex.regex.matchOnce(nonLearn.base_name, @"(.+系)技能");
-                        if (skill_ghost != "")
+                        string skill_genre = commonRegex.regex.matchOnce(nonLearn.base_name, @"(.+系)技能");
+                        if (skill_genre != "")
                         {
-                            string where_text = "技能系統='" + skill_ghost + "'";
-                            if (skill_ghost == "戦闘系")
+                            string where_text = "技能系統='" + skill_genre + "'";
+                            if (skill_genre == "戦闘系")
                             {
                                 where_text = "難易度 LIKE '肉体/%' AND(技能系統='戦闘系' or 技能系統='格闘系')";
                             }
@@ -1237,10 +1237,10 @@ namespace GurpsCharacterGenerator
             // 特化リスト取得：２つ
             foreach (TextBox txt in new TextBox[] { txtSpecialty1, txtSpecialty2 })
             {
-                string tt = txt.Text.Trim(" ".ToCharArray());
-                if (tt == "") continue;
-                tt = TabDatabase.ReplaceText2Html(tt.Replace("／", "/"), true) ?? "";
-                que_specialty.Enqueue(tt);
+                string specialty_text = txt.Text.Trim(" ".ToCharArray());
+                if (specialty_text == "") continue;
+                specialty_text = TabDatabase.ReplaceText2Html(specialty_text.Replace("／", "/"), true) ?? "";
+                que_specialty.Enqueue(specialty_text);
             }
             string specialty = string.Join("、", que_specialty.ToArray());
             bool is_add_row_view = (row_master["専門化"] + "" != "" || specialty != "");
