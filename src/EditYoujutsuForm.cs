@@ -154,10 +154,10 @@ namespace GurpsCharacterGenerator {
 		/// フォームの初期化
 		/// </summary>
 		private void Initialize() {
-			bool b = user_define_level > 0;
-			this.txtYoujutsuDetail.ReadOnly = !b;
-			this.cmbYoujutsuStatusType.Enabled = b;
-			this.cmbYoujutsuType.Enabled = b;
+			bool is_user_define = user_define_level > 0;
+			this.txtYoujutsuDetail.ReadOnly = !is_user_define;
+			this.cmbYoujutsuStatusType.Enabled = is_user_define;
+			this.cmbYoujutsuType.Enabled = is_user_define;
 
 			grpYoujutsuInput.Enabled = (row_master != null);
 			if (row_master == null) {
@@ -495,17 +495,17 @@ namespace GurpsCharacterGenerator {
 			this.lstSkillLevel.Items.Clear();
 
 			// 能力値の種類を決める
-			GurpsStatus.STATUS_TYPE stt = (GurpsStatus.STATUS_TYPE)((DataRowView)cmbYoujutsuStatusType.SelectedItem)["value"];
+			GurpsStatus.STATUS_TYPE status_type = (GurpsStatus.STATUS_TYPE)((DataRowView)cmbYoujutsuStatusType.SelectedItem)["value"];
 
 			int lv = 0;
-			int n = 0;
+			int last_status_value = 0;
 			int base_lv = GetNowLevel4BaseStatus();
 			for (int i = 0; i < parent_form.character.GetStatusPatternCount(); i++) {
 				GurpsStatus_Youma stt_pattern = parent_form.character.GetStatusPattern(i);
-				int v = stt_pattern.GetStatus(stt);
-				if (n != v) {
-					n = v;
-					int uselv = v + base_lv;
+				int status_value = stt_pattern.GetStatus(status_type);
+				if (last_status_value != status_value) {
+					last_status_value = status_value;
+					int uselv = status_value + base_lv;
 					if (lv != uselv) {
 						string[] label = new string[] { stt_pattern.status_title, "Lv" + uselv };
 						this.lstSkillLevel.Items.Add(new ListViewItem(label));
