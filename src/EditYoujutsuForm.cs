@@ -535,8 +535,7 @@ namespace GurpsCharacterGenerator {
 
 				if (user_define_level == 2) {
 					// 自分で作る場合
-					string n = txtYoujutsuNameMine.Text;
-					row_master["妖術名"] = n;
+					row_master["妖術名"] = txtYoujutsuNameMine.Text;
 					tdYoujutsuMaster.EntryOtherTableRow(row_master, true);
 				}
 				parent_form.select_youjutsu_form.UpdateYoujutsuList(null);
