@@ -267,7 +267,7 @@ namespace GurpsCharacterGenerator
             OpenEditForm();
         }
 
-        private void dgFeatureList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        private void dgYoujutsuList_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0)
             {
@@ -321,7 +321,7 @@ namespace GurpsCharacterGenerator
             Close();
         }
 
-        private void SelectFeatureForm_FormClosing(object sender, FormClosingEventArgs e)
+        private void SelectYoujutsuForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.Hide();
             e.Cancel = is_close_cancel;
@@ -482,7 +482,7 @@ namespace GurpsCharacterGenerator
             this.dgYoujutsuList.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgYoujutsuList.Size = new Size(413, 388);
             this.dgYoujutsuList.TabIndex = 12;
-            this.dgYoujutsuList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgFeatureList_CellDoubleClick);
+            this.dgYoujutsuList.CellDoubleClick += new DataGridViewCellEventHandler(this.dgYoujutsuList_CellDoubleClick);
             this.dgYoujutsuList.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.dgYoujutsuList_ColumnHeaderMouseClick);
             this.dgYoujutsuList.SelectionChanged += new EventHandler(this.dgYoujutsuList_SelectionChanged);
             // 
@@ -540,7 +540,7 @@ namespace GurpsCharacterGenerator
             this.Name = "SelectYoujutsuForm";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "妖術選択";
-            this.FormClosing += new FormClosingEventHandler(this.SelectFeatureForm_FormClosing);
+            this.FormClosing += new FormClosingEventHandler(this.SelectYoujutsuForm_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.dgYoujutsuList)).EndInit();
             this.ResumeLayout(false);
         }
