@@ -79,8 +79,7 @@ namespace GurpsCharacterGenerator {
                     }
                 }
                 tlpStatus.ColumnCount--;
-                int customize_number2 = status_pattern - 1;
-                character.RemoveCustomize("能力値",customize_number2);
+                character.RemoveCustomize("能力値",status_pattern - 1);
                 tlpStatus.Visible = true;
                 character.ReCalcAllStatusCp();
                 CalcTotalCp();
@@ -143,8 +142,7 @@ namespace GurpsCharacterGenerator {
             DataGridView dg = (DataGridView)sender;
             if(dg.Columns[e.ColumnIndex].ReadOnly == false && e.RowIndex >= 0) {
                 int status_number = e.RowIndex + 1;
-                bool b = (bool)dg[e.ColumnIndex,e.RowIndex].Value;
-                character.SetCanUseBattleData("巨大縮小",status_number,0,b);
+                character.SetCanUseBattleData("巨大縮小",status_number,0,(bool)dg[e.ColumnIndex,e.RowIndex].Value);
                 character.SetMinimumLevel2Status(status_number);
                 UpdateBaseDamage(status_number);
             }
@@ -156,11 +154,10 @@ namespace GurpsCharacterGenerator {
             if(is_starting == true) return;
             double total_value = 0;
             //ステータスＣＰ
-            int status_value1 = 0;
+            int total_status_cp = 0;
             for(int n = 0;n < character.GetStatusPatternCount();n++) {
                 GurpsStatus_Youma status = character.GetStatusPattern(n);
-                int status_cp = status.TotalCp;
-                status_value1 += status_cp;
+                total_status_cp += status.TotalCp;
             }
             //ハンデ計算
             int minus_cp = 0;
@@ -172,11 +169,11 @@ namespace GurpsCharacterGenerator {
             }
 
             //合計値
-            total_value += status_value1;UpdateTotalCpCell((int)TOTAL_CP_ROW.STATUS,status_value1);
+            total_value += total_status_cp;UpdateTotalCpCell((int)TOTAL_CP_ROW.STATUS,total_status_cp);
             total_value += feature_cp_plus;UpdateTotalCpCell((int)TOTAL_CP_ROW.FEATURE_PLUS,feature_cp_plus);
             total_value += feature_cp_minus;UpdateTotalCpCell((int)TOTAL_CP_ROW.FEATURE_MINUS,feature_cp_minus);
             minus_cp += feature_cp_minus;
-            total_value += character.TotalQuirksCP; ;UpdateTotalCpCell((int)TOTAL_CP_ROW.QUIRKS,character.TotalQuirksCP);
+            total_value += character.TotalQuirksCP;UpdateTotalCpCell((int)TOTAL_CP_ROW.QUIRKS,character.TotalQuirksCP);
             total_value += total_skill_cp;UpdateTotalCpCell((int)TOTAL_CP_ROW.SKILL,total_skill_cp);
             total_value += youryoku_cp;UpdateTotalCpCell((int)TOTAL_CP_ROW.YOURYOKU,youryoku_cp);
             total_value += total_youjutsu_cp;UpdateTotalCpCell((int)TOTAL_CP_ROW.YOUJUTSU,total_youjutsu_cp);
@@ -193,9 +190,9 @@ namespace GurpsCharacterGenerator {
             //残りＣＰ
             double remain = (int)nudTotalCP.Value - total_value;
             if(remain >= 0) {
-                lstTotalCp.Items[10].ForeColor = System.Drawing.Color.Black;
+                lstTotalCp.Items[(int)TOTAL_CP_ROW.REMAIN].ForeColor = System.Drawing.Color.Black;
             } else {
-                lstTotalCp.Items[10].ForeColor = System.Drawing.Color.Red;
+                lstTotalCp.Items[(int)TOTAL_CP_ROW.REMAIN].ForeColor = System.Drawing.Color.Red;
             }
             UpdateTotalCpCell((int)TOTAL_CP_ROW.REMAIN,remain);
             if(txtCharacterName.Text.Replace(" ","") == "") {
