@@ -45,30 +45,30 @@ namespace GurpsCharacterGenerator {
 				}
 				// ボーナスの計算
 				string[] ary_genre = new string[]{ "視覚", "聴覚", "嗅覚", "意思", "恐怖", "妖術抵抗" };
-				int[] u1 = new int[status_count];
+				int[] will_bonus = new int[status_count];
 				foreach(string genre in ary_genre) {
-					int[] u = new int[status_count];
-					int[] u1_for_will = new int[status_count];
+					int[] genre_bonus = new int[status_count];
+					int[] check_values = new int[status_count];
 					for(int i = 0; i < status_count; ++i) {
-						u1_for_will[i] = ary_battle_data_status_pattern[i].IQ;
-						u[i] = 0;
+						check_values[i] = ary_battle_data_status_pattern[i].IQ;
+						genre_bonus[i] = 0;
 					}
 					switch(genre) {
 					case "恐怖":
 						for(int i = 0; i < status_count; ++i) {
-							u1_for_will[i] = Math.Min(14, ary_battle_data_status_pattern[i].IQ);
-							u1_for_will[i] += u1[i];
+							check_values[i] = Math.Min(14, ary_battle_data_status_pattern[i].IQ);
+							check_values[i] += will_bonus[i];
 						}
 						break;
 					case "妖術抵抗":
 						for(int i = 0; i < status_count; ++i) {
-							u1_for_will[i] = ary_battle_data_status_pattern[i].IQ;
-							u1_for_will[i] += u1[i];
+							check_values[i] = ary_battle_data_status_pattern[i].IQ;
+							check_values[i] += will_bonus[i];
 						}
 						break;
 					case "意思":
 						for(int i = 0; i < status_count; ++i) {
-							u1_for_will[i] = Math.Min(14, ary_battle_data_status_pattern[i].IQ);
+							check_values[i] = Math.Min(14, ary_battle_data_status_pattern[i].IQ);
 						}
 						break;
 					}
@@ -76,25 +76,25 @@ namespace GurpsCharacterGenerator {
 						if((int)row["NUMBER"] != -2 && (int)row["NUMBER"] != -3) {
 							for(int i = 0; i < status_count; ++i) {
 								if(character.GetCanUseBattleData("" + row["ジャンル"], (int)row["NUMBER"], i, "")) {
-									u1_for_will[i] += (int)(double)row["ボーナス" + i];
-									u[i] += (int)(double)row["ボーナス" + i];
+									check_values[i] += (int)(double)row["ボーナス" + i];
+									genre_bonus[i] += (int)(double)row["ボーナス" + i];
 								}
 							}
 						}
 					}
 					if(genre == "妖術抵抗") {
-						CalcIqCheckDataSumRow((DataRow)ht_line_by_title["知力抵抗判定値"], u1_for_will, status_count);
+						CalcIqCheckDataSumRow((DataRow)ht_line_by_title["知力抵抗判定値"], check_values, status_count);
 						for(int i = 0; i < status_count; ++i) {
-							u1_for_will[i] = ary_battle_data_status_pattern[i].HT + u[i];
-							u1_for_will[i] += u1[i];
+							check_values[i] = ary_battle_data_status_pattern[i].HT + genre_bonus[i];
+							check_values[i] += will_bonus[i];
 						}
-						CalcIqCheckDataSumRow((DataRow)ht_line_by_title["生命抵抗判定値"], u1_for_will, status_count);
+						CalcIqCheckDataSumRow((DataRow)ht_line_by_title["生命抵抗判定値"], check_values, status_count);
 					} else {
-						CalcIqCheckDataSumRow((DataRow)ht_line_by_title[genre + "判定値"], u1_for_will, status_count);
+						CalcIqCheckDataSumRow((DataRow)ht_line_by_title[genre + "判定値"], check_values, status_count);
 					}
 					if(genre == "意思") {
 						for(int i = 0; i < status_count; ++i) {
-							u1[i] = u[i];
+							will_bonus[i] = genre_bonus[i];
 						}
 					}
 				}
