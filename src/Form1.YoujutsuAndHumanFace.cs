@@ -99,7 +99,7 @@ namespace GurpsCharacterGenerator
             }
             if (dtv != null)
             {
-                character.RemoveYoujutsu((int)dtv["SKILL_NUMBER"],(GurpsStatus)character.GetStatusPattern(-1));
+                character.RemoveYoujutsu((int)dtv["SKILL_NUMBER"],character.GetStatusPattern(-1));
                 UpdateYoujutsuGrid();
                 select_youjutsu_form.CheckYoujutsuChainAll();
             }
@@ -168,20 +168,20 @@ namespace GurpsCharacterGenerator
                 { 	
                     dr["表示名"] = TabDatabase.ReplaceHtml2Text(drv["個別名"],false);
                 }
-                string known_type=drv["表示補足文"]+"";
-                string cstom = character.GetCustomizeString("妖術", (int)drv["SKILL_NUMBER"]);
-                if (known_type != "")
+                string hyouji=drv["表示補足文"]+"";
+                string customize = character.GetCustomizeString("妖術", (int)drv["SKILL_NUMBER"]);
+                if (hyouji != "")
                 {
-                    known_type += "\r\n";
+                    hyouji += "\r\n";
                 }
-                known_type += cstom;
-                dr["表示文"] = TabDatabase.ReplaceHtml2Text(known_type, false);
+                hyouji += customize;
+                dr["表示文"] = TabDatabase.ReplaceHtml2Text(hyouji, false);
                 dr["合計ＣＰ"] = cp;
                 dr["SKILL_NUMBER"] = drv["SKILL_NUMBER"];
                 dr["威力レベル"] = "Lv" + drv["威力レベル"] + "\r\n(" + drv["威力ＣＰ"] + "cp)";
                 string suffix = "";
                 int last_skill_lv=0;
-                int d=0;
+                int level_count=0;
                 foreach(int si in aryYoujutsuStatusIndex){
                     GurpsStatus status = character.GetStatusPattern(si);
                     int skill_lv = character.GetYoujutsuSkillLevel(drv.Row, status);
@@ -191,10 +191,10 @@ namespace GurpsCharacterGenerator
                         GurpsStatus.STATUS_TYPE type = character.GetYoujutsuSkillStatus(drv.Row["妖術名"] + "");
                         suffix += "Lv" + skill_lv + " (" + type.ToString() + status.GetStatus(type) + ")" + "\r\n";
                         last_skill_lv = skill_lv;
-                        d++;
+                        level_count++;
                     }
                 }
-                if (d == 1)
+                if (level_count == 1)
                 {
                     GurpsStatus status = character.GetStatusPattern(0);
                     int skill_lv = character.GetYoujutsuSkillLevel(drv.Row, status);
@@ -251,20 +251,20 @@ namespace GurpsCharacterGenerator
             switch ((int)dr["レベル種別"])
             {
             case 2:
-                DataRow[] dr2 = character.GetMasterRowAll("特徴レベル", dr["特徴名"] + "");
-                if (dr2.Length > 0)
+                DataRow[] level_rows = character.GetMasterRowAll("特徴レベル", dr["特徴名"] + "");
+                if (level_rows.Length > 0)
                 {
-                    foreach (DataRow d in dr2)
+                    foreach (DataRow level_row in level_rows)
                     {
-                        DataRow dr3 = dt.NewRow();
-                        double cp = (double)(d["ＣＰ／レベル"]);
-                        dr3["基本ＣＰ"] = cp;
-                        dr3["cp"] = cp;
-                        dr3["分類名"] = (d["特徴レベル名"]);
-                        dr3["text"] = "(" + cp + "cp) " + d["特徴レベル名"];
-                        dr3["no"] = d["特徴レベル"];
-                        dr3["ＧＭ確認レベル"] = d["ＧＭ確認レベル"];
-                        dt.Rows.Add(dr3);
+                        DataRow new_row = dt.NewRow();
+                        double cp = (double)(level_row["ＣＰ／レベル"]);
+                        new_row["基本ＣＰ"] = cp;
+                        new_row["cp"] = cp;
+                        new_row["分類名"] = (level_row["特徴レベル名"]);
+                        new_row["text"] = "(" + cp + "cp) " + level_row["特徴レベル名"];
+                        new_row["no"] = level_row["特徴レベル"];
+                        new_row["ＧＭ確認レベル"] = level_row["ＧＭ確認レベル"];
+                        dt.Rows.Add(new_row);
                     }
                     dt.DefaultView.Sort = "no";
                     cmb.DataSource = dt.DefaultView;
@@ -290,9 +290,9 @@ namespace GurpsCharacterGenerator
                 }
                 cp = pcp;
             }
-            DataView dt = (DataView)cmb.DataSource;
+            DataView dv = (DataView)cmb.DataSource;
 
-            foreach (DataRowView dr1 in dt)
+            foreach (DataRowView dr1 in dv)
             {
                 double new_cp = (double)dr1["基本ＣＰ"] - cp;
                 dr1.Row["cp"] = new_cp;
@@ -487,7 +487,7 @@ namespace GurpsCharacterGenerator
                         if ((int)(dr["レベル"]) != chiiLevel)
                         {
                             DataRow dr1 = character.GetMasterRow1("特徴", "地位レベル");
-                            dr["cp"] = (double)((int)(dr1["基準ＣＰ"]) + (double)(dr1["ＣＰ／レベル"]) * (int)(nudChiiLevel.Value));
+                            dr["cp"] = (int)(dr1["基準ＣＰ"]) + (double)(dr1["ＣＰ／レベル"]) * (int)(nudChiiLevel.Value);
                         }
                         dr["レベル"] = chiiLevel;
                     }
@@ -505,9 +505,9 @@ namespace GurpsCharacterGenerator
                         pcp += (int)(double)(dr1["包括ＣＰ"]);
                         feature_parent_names = commonRegex.regex.matchOnce(dr1["補足"] + "", "\\[(.+?)\\]に含まれる");
                     }
-                    dr["包括ＣＰ"] = (int)pcp;
+                    dr["包括ＣＰ"] = pcp;
                     cp -= pcp;
-                    dr["cp"] = (double)cp;
+                    dr["cp"] = cp;
                     if (pcp != 0)
                     {
                         dr["補足"] = ("[" + feature_parent_names + "]に含まれる(" + pcp + "cp分割引)");
@@ -565,9 +565,9 @@ namespace GurpsCharacterGenerator
                 pcp += (int)(double)(dr1["包括ＣＰ"]);
                 feature_parent_names = commonRegex.regex.matchOnce(dr1["補足"] + "", "\\[(.+?)\\]に含まれる");
             }
-            dr["包括ＣＰ"] =(int)pcp;
+            dr["包括ＣＰ"] =pcp;
             double cp= (double)(dr["基本ＣＰ"])-pcp;
-            dr["cp"] = (double)cp;
+            dr["cp"] = cp;
             if (pcp != 0)
             {
                 dr["補足"] = ("[" + feature_parent_names + "]に含まれる(" + pcp + "cp分割引)");
