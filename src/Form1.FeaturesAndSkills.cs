@@ -158,7 +158,7 @@ namespace GurpsCharacterGenerator {
                 } else {
                     new_row["特徴名"] = TabDatabase.ReplaceHtml2Text(drv["個別名"],false);
                 }
-                hyouji = "" + drv["表示補足文"]; ;
+                hyouji = "" + drv["表示補足文"];
                 customize = character.GetCustomizeString("" + drv["特徴ジャンル"],(int)drv["FEATURE_NUMBER"]);
                 if (customize != "") {
                     if(hyouji != "") {
@@ -344,12 +344,12 @@ namespace GurpsCharacterGenerator {
             GurpsStatus_Youma youma;
             string status_title;
             for (int n = 0; n < character.GetStatusPatternCount();n++) {
-                GurpsStatus_Youma prev = character.GetStatusPattern(n);
+                GurpsStatus_Youma current = character.GetStatusPattern(n);
                 if (n > 0) {
                     GurpsStatus.STATUS_TYPE[] type_list = new[] { GurpsStatus.STATUS_TYPE.ST,GurpsStatus.STATUS_TYPE.DX,GurpsStatus.STATUS_TYPE.IQ,GurpsStatus.STATUS_TYPE.HT };
                     bool is_different = false;
                     foreach (GurpsStatus.STATUS_TYPE type in type_list) {
-                        if(character.GetStatusPattern(n-1).GetStatus(type) != prev.GetStatus(type)) {
+                        if(character.GetStatusPattern(n-1).GetStatus(type) != current.GetStatus(type)) {
                             is_different = true;
                             break;
                         }
@@ -365,7 +365,7 @@ namespace GurpsCharacterGenerator {
                 col.HeaderCell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
                 dgSkill.Columns.Add(col);
                 dtGridSkill.Columns.Add("レベル" + n,typeof(string));
-                youma_queue.Enqueue(prev);
+                youma_queue.Enqueue(current);
             }
             ary_skill_status_pattern = youma_queue.ToArray();
             //各レベル欄の更新
