@@ -319,8 +319,6 @@ namespace GurpsCharacterGenerator
             setDoubleBuffer(this.dgBattleData);
             setDoubleBuffer(this.lstTotalCp);
             setDoubleBuffer(this.tlpStatus);
-            setDoubleBuffer(this.tlpStatus);
-            setDoubleBuffer(this.tlpStatus);
 
             
             this.dgStatusCustomize.AutoGenerateColumns = false;
@@ -354,7 +352,7 @@ namespace GurpsCharacterGenerator
                 Queue<TabPage> queue = new Queue<TabPage>();
                 foreach (TabPage tp in this.tabControl1.TabPages)
                 {
-                    if (tp != this.tpYoujutsu && tp != this.tpYoujutsu && tp != this.tpYouryoku && tp != this.tpWeakPoint)
+                    if (tp != this.tpYoujutsu && tp != this.tpYouryoku && tp != this.tpWeakPoint)
                     {
                         queue.Enqueue(tp);
                     }
@@ -520,17 +518,17 @@ namespace GurpsCharacterGenerator
             else if (nud.Value > 40)
             {
                 nud.Increment = 5;
-                int n1 = (int)nud.Value % 5;
+                int remainder = (int)nud.Value % 5;
 
-                if (n1 != 0)
+                if (remainder != 0)
                 {
-                    if (n1 >= 3)
+                    if (remainder >= 3)
                     {
-                        nud.Value += (5 - n1);
+                        nud.Value += (5 - remainder);
                     }
                     else
                     {
-                        nud.Value -= n1;
+                        nud.Value -= remainder;
                     }
                 }
             }
@@ -551,8 +549,7 @@ namespace GurpsCharacterGenerator
         {
             GurpsStatus_Youma gsy = this.character.GetStatusPattern(status_index);
             
-            object x = FindControl(this.tlpStatus, "lblBaseDamage" + status_index);
-            Label lb = (Label)x;
+            Label lb = (Label)FindControl(this.tlpStatus, "lblBaseDamage" + status_index);
 
             string string_damage = "突き：" + gsy.GetThrustString(0);
             string_damage += "\r\n振り：" + gsy.GetSwingString(0);
@@ -564,8 +561,7 @@ namespace GurpsCharacterGenerator
         {
             GurpsStatus_Youma gsy = this.character.GetStatusPattern(status_index);
             
-            object x = FindControl(this.tlpStatus, "lblBaseMovement" + status_index);
-            Label lb = (Label)x;
+            Label lb = (Label)FindControl(this.tlpStatus, "lblBaseMovement" + status_index);
 
             string str_mov = gsy.MovementBase + "";
             if (this.character.GetWorldSettingData("ランニングのよけ加算") > 0)
@@ -621,8 +617,7 @@ namespace GurpsCharacterGenerator
             
             for (int i = 1; i < this.tlpStatus.ColumnCount - 1; i++)
             {
-                object x = FindControl(this.tlpStatus, "nudStatus" + status_type.ToString() + i);
-                NumericUpDown n = (NumericUpDown)x;
+                NumericUpDown n = (NumericUpDown)FindControl(this.tlpStatus, "nudStatus" + status_type.ToString() + i);
                 n.Minimum = this.character.GetStatusPattern(i - 1).GetStatus(status_type);
             }
 
@@ -631,8 +626,7 @@ namespace GurpsCharacterGenerator
 
             for (int i = 0; i < this.tlpStatus.ColumnCount - 1; i++)
             {
-                object x = FindControl(this.tlpStatus, "lblStatus" + status_type.ToString() + i);
-                Label lb = (Label)x;
+                Label lb = (Label)FindControl(this.tlpStatus, "lblStatus" + status_type.ToString() + i);
                 lb.Text = this.character.GetStatusPattern(i).GetStatusCP(status_type) + "cp";
             }
 
