@@ -85,8 +85,8 @@ namespace GurpsCharacterGenerator
 				}
 				foreach (DataRow featureRow in this.character.GetFeatureTable().Rows)
 				{
-					string teisei = featureRow["特徴名"].ToString();
-					switch (teisei)
+					string featureName = featureRow["特徴名"].ToString();
+					switch (featureName)
 					{
 						case "追加ＨＰ":
 						case "削減ＨＰ":
@@ -106,27 +106,27 @@ namespace GurpsCharacterGenerator
 							this.AddHashArrayList(this.hshFeatureGroup, "巨大縮小").Add(featureRow);
 							break;
 						default:
-							foreach (DataRow R in this.character.GetMasterRowAll("防護点", teisei))
+							foreach (DataRow R in this.character.GetMasterRowAll("防護点", featureName))
 							{
 								this.AddHashArrayList(this.hshFeatureGroup, "防護点").Add(featureRow);
 								break;
 							}
-							foreach (DataRow R in this.character.GetMasterRowAll("受動防御", teisei))
+							foreach (DataRow R in this.character.GetMasterRowAll("受動防御", featureName))
 							{
 								this.AddHashArrayList(this.hshFeatureGroup, "受動防御").Add(featureRow);
 								break;
 							}
-							foreach (DataRow R in this.character.GetMasterRowAll("ダメージ", teisei))
+							foreach (DataRow R in this.character.GetMasterRowAll("ダメージ", featureName))
 							{
 								this.AddHashArrayList(this.hshFeatureGroup, "ダメージ").Add(featureRow);
 								break;
 							}
-							foreach (DataRow R in this.character.GetMasterRowAll("素手ボーナス", teisei))
+							foreach (DataRow R in this.character.GetMasterRowAll("素手ボーナス", featureName))
 							{
 								this.AddHashArrayList(this.hshFeatureGroup, "素手ボーナス").Add(featureRow);
 								break;
 							}
-							foreach (DataRow R in this.character.GetMasterRowAll("移動力", teisei))
+							foreach (DataRow R in this.character.GetMasterRowAll("移動力", featureName))
 							{
 								if ((int)R["最低レベル"] == 0 || (int)featureRow["レベル"] >= (int)R["最低レベル"])
 								{
@@ -134,7 +134,7 @@ namespace GurpsCharacterGenerator
 									break;
 								}
 							}
-							foreach (DataRow R in this.character.GetMasterRowAll("知力判定", teisei))
+							foreach (DataRow R in this.character.GetMasterRowAll("知力判定", featureName))
 							{
 								this.AddHashArrayList(this.hshFeatureGroup, R["種別"].ToString()).Add(featureRow);
 								break;
@@ -818,17 +818,17 @@ namespace GurpsCharacterGenerator
 							DataRow myoujutuRow = this.character.GetMasterRow1("妖術", targetRow["妖術名"].ToString());
 
 							int baseDice = (int)targetRow["威力レベル"] * (int)dmgRow["ダイス／Ｌ"];
-							int baseDato1 = (int)dmgRow["追加ダメージ"] + ((int)targetRow["威力レベル"] * (int)dmgRow["ダイス修正／Ｌ"]);
+							int basePlus = (int)dmgRow["追加ダメージ"] + ((int)targetRow["威力レベル"] * (int)dmgRow["ダイス修正／Ｌ"]);
 							string ultraCustomize = "";
 							foreach (DataRowView dr in this.character.GetCustomize("妖術", (int)targetRow["SKILL_NUMBER"]))
 							{
 								switch (dr["増強名"].ToString())
 								{
 									case "切りダメージ":
-										ultraCustomize += "\r\n" + GurpsCharacter.CreateDamageString(baseDice, baseDato1 + ((int)targetRow["威力レベル"] * (int)setsugiri["ダイス修正／Ｌ"])) + " (切)<SKILL>";
+										ultraCustomize += "\r\n" + GurpsCharacter.CreateDamageString(baseDice, basePlus + ((int)targetRow["威力レベル"] * (int)setsugiri["ダイス修正／Ｌ"])) + " (切)<SKILL>";
 										break;
 									case "刺しダメージ":
-										ultraCustomize += "\r\n" + GurpsCharacter.CreateDamageString(baseDice, baseDato1 + ((int)targetRow["威力レベル"] * (int)shosashi["ダイス修正／Ｌ"])) + " (刺)<SKILL>";
+										ultraCustomize += "\r\n" + GurpsCharacter.CreateDamageString(baseDice, basePlus + ((int)targetRow["威力レベル"] * (int)shosashi["ダイス修正／Ｌ"])) + " (刺)<SKILL>";
 										break;
 								}
 							}
@@ -836,21 +836,21 @@ namespace GurpsCharacterGenerator
 							string attackType = dmgRow["攻撃型"].ToString() + "?";
 							attackType = attackType.Substring(0, 1);
 
-							string damageString = GurpsCharacter.CreateDamageString(baseDice, baseDato1) + " (" + attackType + ")";
+							string damageString = GurpsCharacter.CreateDamageString(baseDice, basePlus) + " (" + attackType + ")";
 							for (int i = 0; i < count_status_type; i++)
 							{
 								bool check = this.character.GetCanUseBattleData("妖術", (int)targetRow["SKILL_NUMBER"], i, "");
-								int skill2 = (int)targetRow["lv4BaseStatus"];
+								int skillLevel = (int)targetRow["lv4BaseStatus"];
 								if (myoujutuRow["精度基準"].ToString() == "肉体")
 								{
-									skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.DX);
+									skillLevel += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.DX);
 								}
 								else
 								{
-									skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
+									skillLevel += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 								}
 								battleDataRow["チェック" + i] = check;
-								battleDataRow["値" + i] = damageString + " <" + skill2 + ">" + ultraCustomize.Replace("<SKILL>", " <" + skill2 + ">");
+								battleDataRow["値" + i] = damageString + " <" + skillLevel + ">" + ultraCustomize.Replace("<SKILL>", " <" + skillLevel + ">");
 							}
 							this.dtBattleData.Rows.Add(battleDataRow);
 						}
@@ -953,17 +953,17 @@ namespace GurpsCharacterGenerator
 								for (int i = 0; i < this.ary_battle_data_status_pattern.Length; i++)
 								{
 									bool check = this.character.GetCanUseBattleData(g + "/妖術", (int)targetRow["SKILL_NUMBER"], i, "");
-									int skill2 = (int)targetRow["lv4BaseStatus"];
+									int skillLevel = (int)targetRow["lv4BaseStatus"];
 									if (myoujutuRow["精度基準"].ToString() == "肉体")
 									{
-										skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.DX);
+										skillLevel += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.DX);
 									}
 									else
 									{
-										skill2 += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
+										skillLevel += this.ary_battle_data_status_pattern[i].GetStatus(GurpsStatus.STATUS_TYPE.IQ);
 									}
 									battleDataRow["チェック" + i] = check;
-									battleDataRow["ボーナス" + i] = skill2 * yokeBairitu1 / yokeBairitu2;
+									battleDataRow["ボーナス" + i] = skillLevel * yokeBairitu1 / yokeBairitu2;
 								}
 								this.dtBattleData.Rows.Add(battleDataRow);
 							}
