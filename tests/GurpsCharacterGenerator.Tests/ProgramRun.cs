@@ -6,13 +6,13 @@ using System.Windows.Forms;
 
 namespace GurpsCharacterGenerator.Tests
 {
-	// Runs the program's own steps as program.cs joins them: settings, LoginForm, SelectCharacterForm, Form1.
+	// Runs the program's own steps as Program.cs joins them: settings, LoginForm, SelectCharacterForm, Form1.
 	// The server stand-in is reached through http_proxy (test.sh starts it).
 	internal static class ProgramRun
 	{
 		internal static string ExeDir { get { return Path.GetDirectoryName(Application.ExecutablePath); } }
 
-		// settings as program.cs makes them on the first start, with the account typed in
+		// settings as Program.cs makes them on the first start, with the account typed in
 		internal static TabDatabase NewSettings(string id = "player1", string pass = "pass1", bool keep_work = false)
 		{
 			if (!keep_work)
@@ -31,7 +31,7 @@ namespace GurpsCharacterGenerator.Tests
 			return td;
 		}
 
-		// settings as program.cs reads them on a later start
+		// settings as Program.cs reads them on a later start
 		internal static TabDatabase LoadSettings()
 		{
 			TabDatabase td = new TabDatabase("設定", 1);

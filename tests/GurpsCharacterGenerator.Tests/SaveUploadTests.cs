@@ -170,7 +170,7 @@ namespace GurpsCharacterGenerator.Tests
 			Dictionary<string, string> before = Tables(form);
 			form.Close();
 
-			// 次の起動：program.cs は≪直前の作業キャラ≫があると一覧を出さずに開く
+			// 次の起動：Program.cs は≪直前の作業キャラ≫があると一覧を出さずに開く
 			TabDatabase settings = ProgramRun.LoadSettings();
 			SelectCharacterForm scf = ProgramRun.SelectForm(settings);
 			Assert.Equal(-1, scf.GetCharacterId());
